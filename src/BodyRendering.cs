@@ -77,33 +77,33 @@ namespace Startron
             }
             switch (GameState.systems[GameState.inSystem].type)
             {
-            case (int)TileType.Desert:
+            case Constant.SYS_RED_SUN:
                 DrawApi.DrawCircle(12, 4, wrappedX - halfPlanetWidth, wrappedY, 20, '█', true);
                 break;
-            case (int)TileType.Ice:
+            case Constant.SYS_YELLOW_SUN:
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
                 break;
-            case (int)TileType.Ocean:
+            case Constant.SYS_BLUE_SUN:
                 DrawApi.DrawCircle(11, 1, wrappedX - halfPlanetWidth, wrappedY, 18, '█', true);
                 break;
-            case (int)TileType.Swampy:
+            case Constant.SYS_WHITE_SUN:
                 DrawApi.DrawCircle(15, 7, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
                 break;
-            case (int)TileType.Volcanic:
+            case Constant.SYS_BROWN_SUN:
                 DrawApi.DrawCircle(6, 4, wrappedX - halfPlanetWidth, wrappedY, 6, '█', true);
                 break;
-            case (int)TileType.Tropical:
+            case Constant.SYS_BINARY:
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth-10, wrappedY-5, 10, '█', true);
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth+10, wrappedY+5, 10, '█', true);
                 break;
-            case (int)TileType.Forest:
+            case Constant.SYS_NEUTRON:
                 DrawApi.DrawCircle(15, 11, wrappedX - halfPlanetWidth, wrappedY, 3, '█', true);
                 break;
-            case (int)TileType.Asteroids:
+            case Constant.SYS_BLACK_HOLE:
                 DrawApi.DrawCircle(8, 8, wrappedX - halfPlanetWidth, wrappedY, 10, '≡', true);
                 DrawApi.DrawCircle(0, 0, wrappedX - halfPlanetWidth, wrappedY, 9, '█', true);
                 break;
-            case (int)TileType.WormHole:
+            case Constant.SYS_WORM_HOLE:
                 DrawApi.DrawWormHole(wrappedX - halfPlanetWidth, wrappedY, 20, 2, 0.1f * (GameState.inSystem%10));
                 break;
             }
@@ -119,30 +119,30 @@ namespace Startron
             Entity inEntity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
             // Shading applies only when the system centre is a light-giving body, not asteroids, a
             // station or a wormhole.
-            bool mirrored = inSystem.type != (int)TileType.Asteroids && inSystem.type != (int)TileType.Station && inSystem.type != (int)TileType.WormHole;
+            bool mirrored = inSystem.type != Constant.SYS_BLACK_HOLE && inSystem.type != Constant.SYS_NEBULA && inSystem.type != Constant.SYS_WORM_HOLE;
             // Sizes here must match the map sizes made for each type, or map[x, y] goes out of
             // range.
             switch (inEntity.type)
             {
-            case (int)TileType.Desert:
+            case Constant.ENT_ROCKS:
                 width = 64;
                 height = 32;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
-            case (int)TileType.Ice:
+            case Constant.ENT_MOON:
                 width = 128;
                 height = 32;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
-            case (int)TileType.Ocean:
+            case Constant.ENT_PLANET:
                 width = 256;
                 height = 64;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
-            case (int)TileType.Forest:
+            case Constant.ENT_STATION:
                 width = 32;
                 height = 16;
                 halfBodyWidth = width / 2;
@@ -154,8 +154,8 @@ namespace Startron
             }
             switch (inEntity.type)
             {
-                case (int)TileType.Desert:
-                case (int)TileType.Forest:
+                case Constant.ENT_ROCKS:
+                case Constant.ENT_STATION:
                     {
                         int startX = 0 - GameState.bodyPosX + GameState.midScreenX - halfBodyWidth;
                         int startY = 0 - GameState.bodyPosY + GameState.midScreenY - halfBodyHeight;
@@ -168,8 +168,8 @@ namespace Startron
                         }
                         break;
                     }
-                case (int)TileType.Ice:
-                case (int)TileType.Ocean:
+                case Constant.ENT_MOON:
+                case Constant.ENT_PLANET:
                     {
                         int startX = 0 - GameState.bodyPosX + GameState.midScreenX - halfBodyWidth;
                         int startY = 0 - GameState.bodyPosY + GameState.midScreenY - halfBodyHeight;

@@ -86,33 +86,33 @@ namespace Startron
             }
             switch (GameState.systems[GameState.inSystem].type)
             {
-            case (int)TileType.Desert:
+            case Constant.SYS_RED_SUN:
                 DrawApi.DrawCircle(12, 4, wrappedX - halfPlanetWidth, wrappedY, 20, '█', true);
                 break;
-            case (int)TileType.Ice:
+            case Constant.SYS_YELLOW_SUN:
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
                 break;
-            case (int)TileType.Ocean:
+            case Constant.SYS_BLUE_SUN:
                 DrawApi.DrawCircle(11, 1, wrappedX - halfPlanetWidth, wrappedY, 18, '█', true);
                 break;
-            case (int)TileType.Swampy:
+            case Constant.SYS_WHITE_SUN:
                 DrawApi.DrawCircle(15, 7, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
                 break;
-            case (int)TileType.Volcanic:
+            case Constant.SYS_BROWN_SUN:
                 DrawApi.DrawCircle(6, 4, wrappedX - halfPlanetWidth, wrappedY, 6, '█', true);
                 break;
-            case (int)TileType.Tropical:
+            case Constant.SYS_BINARY:
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth-10, wrappedY-5, 10, '█', true);
                 DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth+10, wrappedY+5, 10, '█', true);
                 break;
-            case (int)TileType.Forest:
+            case Constant.SYS_NEUTRON:
                 DrawApi.DrawCircle(15, 11, wrappedX - halfPlanetWidth, wrappedY, 3, '█', true);
                 break;
-            case (int)TileType.Asteroids:
+            case Constant.SYS_BLACK_HOLE:
                 DrawApi.DrawCircle(8, 8, wrappedX - halfPlanetWidth, wrappedY, 10, '≡', true);
                 DrawApi.DrawCircle(0, 0, wrappedX - halfPlanetWidth, wrappedY, 9, '█', true);
                 break;
-            case (int)TileType.WormHole:
+            case Constant.SYS_WORM_HOLE:
                 DrawApi.DrawWormHole(wrappedX - halfPlanetWidth, wrappedY, 20, 2, 0.1f * (GameState.inSystem%10));
                 break;
             }

@@ -38,6 +38,7 @@ namespace Startron
         /// </summary>
         private const Int32 SWP_NOZORDER = 0x4;
         private const Int32 SWP_NOACTIVATE = 0x0010;
+        private const Int32 SWP_NOSIZE = 0x0001;
         
         private static short screenWidth;
         private static short screenHeight;
@@ -75,7 +76,7 @@ namespace Startron
         private static extern IntPtr GetStdHandle(Int32 standardHandle);
         
         [DllImport("Kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        private static extern SafeFileHandle CreateFile(string fileName, [MarshalAs(UnmanagedType.U4)] UInt32 fileAccess, [MarshalAs(UnmanagedType.U4)] UInt32 fileShare, IntPtr securityAttributes, [MarshalAs(UnmanagedType.U4)] System.IO.FileMode creationDisposition, [MarshalAs(UnmanagedType.U4)] Int32 flags, IntPtr template);
+        private static extern SafeFileHandle CreateFile(string fileName, [MarshalAs(UnmanagedType.U4)] UInt32 fileAccess, [MarshalAs(UnmanagedType.U4)] UInt32 fileShare, IntPtr securityAttributes, [MarshalAs(UnmanagedType.U4)] global::System.IO.FileMode creationDisposition, [MarshalAs(UnmanagedType.U4)] Int32 flags, IntPtr template);
 
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern bool WriteConsoleOutputW(SafeFileHandle consoleBuffer, BufferedChar[] lpBuffer, Coord bufferSize, Coord bufferCoords, ref WriteRegion writeRegion);
@@ -89,6 +90,36 @@ namespace Startron
         [DllImport("user32")]
         private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
         
+        public static void SetupConsole(string title, short width, short height, int x, int y) {
+            screenWidth = width;
+            screenHeight = height;
+            bufferedChars = new BufferedChar[width * height];
+            screenMax = new Coord(width, height);
+            screenMin = new Coord(0, 0);
+            writeRegion = new WriteRegion { Left = 0, Top = 0, Right = (short) (width - 1), Bottom = (short) (height - 1) };
+
+            Console.Title = title;
+            if (OperatingSystem.IsWindows()) {
+                Console.SetWindowSize(width, height);
+                Console.SetBufferSize(width, height);
+            }
+
+            IntPtr consoleWindow = GetConsoleWindow();
+            IntPtr systemMenu = GetSystemMenu(consoleWindow, false);
+            DeleteMenu(systemMenu, FLAG_MAXIMIZE, FLAG_COMMAND);
+            DeleteMenu(systemMenu, FLAG_SIZE, FLAG_COMMAND);
+            SetWindowPos(consoleWindow, IntPtr.Zero, x, y, 0, 0, SWP_NOZORDER | SWP_NOACTIVATE | SWP_NOSIZE);
+
+            IntPtr inputHandle = GetStdHandle(STD_INPUT_HANDLE);
+            GetConsoleMode(inputHandle, out UInt32 mode);
+            SetConsoleMode(inputHandle, (mode | FLAG_EXTENDED) & ~FLAG_QUICK_EDIT);
+
+            SetConsoleOutputCP(65001);
+            SetConsoleCP(65001);
+
+            fileHandle = CreateFile("CONOUT$", FILE_ACCESS, (UInt32) global::System.IO.FileShare.Write, IntPtr.Zero, global::System.IO.FileMode.Open, 0, IntPtr.Zero);
+        }
+
         /// <summary>
         /// The screen array is indexed [x, y] but the buffer is row-major, so each index is split
         /// into column and row: with a width of 120, index 245 is x 5, y 2.
@@ -418,6 +449,7 @@ namespace Startron
 
         // Characters
         public const char TRANSPARENT_CHARACTER = '₧';
+        public const char SPACE = ' ';
 
         // Strings -------------------------------------------------
 

@@ -152,22 +152,22 @@ namespace Startron
             {
                 type = random.Next(5) switch
                 {
-                    0 => Constant.SYSTEM.COMBINED_ROCKS_MINOR_COLOUR,
-                    1 => Constant.SYSTEM.COMBINED_ROCKS_STAR_COLOUR,
-                    2 => Constant.SYSTEM.COMBINED_MINOR_STAR_COLOUR,
-                    3 => Constant.SYSTEM.COMBINED_ROCKS_WHITE,
-                    _ => Constant.SYSTEM.COMBINED_ROCKS_BRIGHT,
+                    0 => Constant.SYS_RED_SUN,
+                    1 => Constant.SYS_YELLOW_SUN,
+                    2 => Constant.SYS_BLUE_SUN,
+                    3 => Constant.SYS_WHITE_SUN,
+                    _ => Constant.SYS_BROWN_SUN,
                 };
             }
             else
             {
                 type = random.Next(5) switch
                 {
-                    0 => Constant.SYSTEM.SINGLE_ROCKS_COLOUR,
-                    1 => Constant.SYSTEM.SINGLE_ROCKS_COLOUR_2,
-                    2 => Constant.SYSTEM.SINGLE_ROCKS_WHITE,
-                    3 => Constant.SYSTEM.SINGLE_ROCKS_BRIGHT,
-                    _ => Constant.SYSTEM.SINGLE_ROCKS_DIMMED,
+                    0 => Constant.SYS_BINARY,
+                    1 => Constant.SYS_NEUTRON,
+                    2 => Constant.SYS_NEBULA,
+                    3 => Constant.SYS_BLACK_HOLE,
+                    _ => Constant.SYS_WORM_HOLE,
                 };
             }
 
@@ -216,13 +216,13 @@ namespace Startron
                 if (typeRoll < 20)
                 {
                     name = Text.GetText("rocks");
-                    type = Constant.ENTITY.ROCK_BELT;
+                    type = Constant.ENT_ROCKS;
                     distance = random.Next(40, 120);
                 }
                 else if (typeRoll < 40)
                 {
                     name = Text.GetText("material");
-                    type = Constant.ENTITY.MATERIAL_BELT;
+                    type = Constant.ENT_MATERIAL;
                     distance = random.Next(40, 200);
                 }
                 else if (typeRoll < 60)
@@ -232,7 +232,7 @@ namespace Startron
                     minorIndex++;
 
                     name = system.name + " " + Text.GetText("minor") + " " + minorIndex;
-                    type = Constant.ENTITY.SMALL_MOON;
+                    type = Constant.ENT_MOON;
                     distance = random.Next(30, 160);
                 }
                 else if (typeRoll < 80)
@@ -240,7 +240,7 @@ namespace Startron
                     majorIndex++;
 
                     name = system.name + " " + majorIndex;
-                    type = Constant.ENTITY.MOON;
+                    type = Constant.ENT_PLANET;
                     distance = random.Next(40, 180);
                 }
                 else if (typeRoll < 96)
@@ -248,19 +248,19 @@ namespace Startron
                     majorIndex++;
 
                     name = system.name + " " + majorIndex;
-                    type = Constant.ENTITY.PLANET;
+                    type = Constant.ENT_GAS_GIANT;
                     distance = random.Next(40, 180);
                 }
                 else if (typeRoll < 98)
                 {
                     name = GenerateVesselName();
-                    type = Constant.ENTITY.VESSEL;
+                    type = Constant.ENT_SHIP;
                     distance = random.Next(40, 200);
                 }
                 else
                 {
                     name = GenerateStationName(system);
-                    type = Constant.ENTITY.STATION;
+                    type = Constant.ENT_STATION;
                     distance = random.Next(80, 220);
                 }
 
@@ -287,16 +287,16 @@ namespace Startron
                 // Entity map generation
                 switch (system.entities[i].type)
                 {
-                    case Constant.ENTITY.ROCK_BELT:
+                    case Constant.ENT_ROCKS:
                         GenerateRocksMap(system.entities[i]);
                         break;
-                    case Constant.ENTITY.SMALL_MOON:
+                    case Constant.ENT_MOON:
                         GenerateMoonMap(system.entities[i]);
                         break;
-                    case Constant.ENTITY.MOON:
+                    case Constant.ENT_PLANET:
                         GeneratePlanetMap(system.entities[i]);
                         break;
-                    case Constant.ENTITY.STATION:
+                    case Constant.ENT_STATION:
                         GenerateStationMap(system.entities[i]);
                         break;
                 }
@@ -419,14 +419,14 @@ namespace Startron
                     // twice as tall as they are wide.
                     int blurbY = (int)(-Math.Cos(angle * (Math.PI / 180)) * distance * 0.5);
 
-                    entity.map[centerX + blurbX, centerY + blurbY] = Constant.TILE.MIX_ROCK; // Left moon
+                    entity.map[centerX + blurbX, centerY + blurbY] = Constant.TIL_ROCK; // Left moon
                     // Right body center is x + 64; radius 31 reaches 96 + 31 = 127, the last
                     // column.
-                    entity.map[centerX + 64 + blurbX, centerY + blurbY] = Constant.TILE.MIX_ROCK; // Right moon
+                    entity.map[centerX + 64 + blurbX, centerY + blurbY] = Constant.TIL_ROCK; // Right moon
                 }
             }
             // Distance starts at 1, so the center cell is set separately.
-            entity.map[centerX, centerY] = Constant.TILE.MIX_ROCK;
+            entity.map[centerX, centerY] = Constant.TIL_ROCK;
 
             // Pick block types
             int numTypes = 4;
@@ -471,7 +471,7 @@ namespace Startron
 
                         // Only rock cells are replaced, so the walks never draw outside the
                         // bodies.
-                        if (entity.map[posX, posY] == Constant.TILE.MIX_ROCK)
+                        if (entity.map[posX, posY] == Constant.TIL_ROCK)
                             entity.map[posX, posY] = type;
 
                         dir = (byte)random.Next(4);
@@ -496,11 +496,11 @@ namespace Startron
                     int blurbX = (int)(Math.Sin(angle * (Math.PI / 180)) * distance);
                     int blurbY = (int)(-Math.Cos(angle * (Math.PI / 180)) * distance * 0.5);
 
-                    entity.map[centerX + blurbX, centerY + blurbY] = Constant.TILE.MIX_SOIL; // Left planet
-                    entity.map[centerX + 128 + blurbX, centerY + blurbY] = Constant.TILE.MIX_SOIL; // Right planet
+                    entity.map[centerX + blurbX, centerY + blurbY] = Constant.TIL_SOIL; // Left planet
+                    entity.map[centerX + 128 + blurbX, centerY + blurbY] = Constant.TIL_SOIL; // Right planet
                 }
             }
-            entity.map[centerX, centerY] = Constant.TILE.MIX_SOIL;
+            entity.map[centerX, centerY] = Constant.TIL_SOIL;
 
             // Pick block types
             int numTypes = 8;
@@ -543,7 +543,7 @@ namespace Startron
                                 break;
                         }
 
-                        if (entity.map[posX, posY] == Constant.TILE.MIX_SOIL)
+                        if (entity.map[posX, posY] == Constant.TIL_SOIL)
                             entity.map[posX, posY] = type;
 
                         dir = (byte)random.Next(4);
@@ -563,12 +563,12 @@ namespace Startron
                 for (int y = 0; y < 16; y++)
                 {
                     if (random.Next(3) == 0)
-                        entity.map[x, y] = Constant.TILE.MIX_ROCK;
+                        entity.map[x, y] = Constant.TIL_ROCK;
                 }
             }
 
             // Lower left tile
-            entity.map[0, 15] = Constant.TILE.DOCK;
+            entity.map[0, 15] = Constant.TIL_DOCK;
         }
 
         private static string GenerateVesselName()

@@ -47,7 +47,7 @@ namespace Startron
 
                         // Star cells get a zero background, so whatever background the cell had
                         // before is cleared.
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Constant.WHITE : stars[x, y] == 2 ? Constant.GRAY : Constant.DARK_GRAY, 0, '.', sx, sy);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, '.', sx, sy);
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace Startron
 
                 // An unknown type leaves character as the default '\0' and no exception is thrown.
                 Constant.SYSTEM_CHARACTERS.TryGetValue((short)system.type, out char character);
-                DrawApi.DrawCharacter(Constant.WHITE, 0, character, x, y);
+                DrawApi.DrawCharacter(Colour.WHITE, 0, character, x, y);
 
                 if (systemInd == GameState.inSystem)
                 {
@@ -125,38 +125,38 @@ namespace Startron
             System system = GameState.systems[systemIndex];
             // Routes that leave the current system are white; a route that enters it is also
             // white, through the per-link check below.
-            short colour = systemIndex == GameState.inSystem ? Constant.WHITE : Constant.DARK_GRAY;
+            short colour = systemIndex == GameState.inSystem ? Colour.WHITE : Colour.DARK_GREY;
 
             int x = (system.x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
             int y = (system.y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
 
-            if (excludeDirection != Constant.N && system.n > -1)
+            if (excludeDirection != Constant.NORTH && system.n > -1)
             {
                 int xOther = (GameState.systems[system.n].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
                 int yOther = (GameState.systems[system.n].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
-                DrawApi.DrawLine(system.n == GameState.inSystem ? Constant.WHITE : colour, x, y, xOther, yOther, Constant.N);
-                DrawLines(system.n, Constant.S);
+                DrawApi.DrawLine(system.n == GameState.inSystem ? Colour.WHITE : colour, x, y, xOther, yOther, Constant.NORTH);
+                DrawLines(system.n, Constant.SOUTH);
             }
-            if (excludeDirection != Constant.S && system.s > -1)
+            if (excludeDirection != Constant.SOUTH && system.s > -1)
             {
                 int xOther = (GameState.systems[system.s].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
                 int yOther = (GameState.systems[system.s].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
-                DrawApi.DrawLine(system.s == GameState.inSystem ? Constant.WHITE : colour, x, y, xOther, yOther, Constant.S);
-                DrawLines(system.s, Constant.N);
+                DrawApi.DrawLine(system.s == GameState.inSystem ? Colour.WHITE : colour, x, y, xOther, yOther, Constant.SOUTH);
+                DrawLines(system.s, Constant.NORTH);
             }
-            if (excludeDirection != Constant.E && system.e > -1)
+            if (excludeDirection != Constant.EAST && system.e > -1)
             {
                 int xOther = (GameState.systems[system.e].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
                 int yOther = (GameState.systems[system.e].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
-                DrawApi.DrawLine(system.e == GameState.inSystem ? Constant.WHITE : colour, x, y, xOther, yOther, Constant.E);
-                DrawLines(system.e, Constant.W);
+                DrawApi.DrawLine(system.e == GameState.inSystem ? Colour.WHITE : colour, x, y, xOther, yOther, Constant.EAST);
+                DrawLines(system.e, Constant.WEST);
             }
-            if (excludeDirection != Constant.W && system.w > -1)
+            if (excludeDirection != Constant.WEST && system.w > -1)
             {
                 int xOther = (GameState.systems[system.w].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
                 int yOther = (GameState.systems[system.w].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
-                DrawApi.DrawLine(system.w == GameState.inSystem ? Constant.WHITE : colour, x, y, xOther, yOther, Constant.W);
-                DrawLines(system.w, Constant.E);
+                DrawApi.DrawLine(system.w == GameState.inSystem ? Colour.WHITE : colour, x, y, xOther, yOther, Constant.WEST);
+                DrawLines(system.w, Constant.EAST);
             }
         }
 
@@ -164,7 +164,7 @@ namespace Startron
         {
             // Drawn with one colour argument only, so the cell keeps the background left by
             // earlier layers.
-            DrawApi.DrawCharacter(Constant.WHITE, DrawApi.GetArrow4(GameState.shipDirection), GameState.midScreenX, GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, DrawApi.GetArrow4(GameState.shipDirection), GameState.midScreenX, GameState.midScreenY);
         }
 
         private static void DrawUi()

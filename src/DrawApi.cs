@@ -36,7 +36,7 @@ namespace Startron
                 for (int y = 0; y < screenHeight; y++)
                 {
                     screen[x, y].Character = Constant.SPACE;
-                    screen[x, y].FrontColour = Constant.WHITE;
+                    screen[x, y].FrontColour = Colour.WHITE;
                     screen[x, y].BackColour = 0;
                 }
             }
@@ -107,7 +107,7 @@ namespace Startron
                 // the characters after it stay in their columns.
                 if (xStart + charInd < screenWidth && chars[charInd] != '₧')
                 {
-                    DrawCharacter(Constant.WHITE, chars[charInd], xStart + charInd, yStart);
+                    DrawCharacter(Colour.WHITE, chars[charInd], xStart + charInd, yStart);
                 }
             }
         }
@@ -134,7 +134,7 @@ namespace Startron
             {
                 if (xStart + charInd < screenWidth && chars[charInd] != '₧')
                 {
-                    DrawCharacter(Constant.WHITE, chars[charInd], xStart + charInd, yStart);
+                    DrawCharacter(Colour.WHITE, chars[charInd], xStart + charInd, yStart);
                 }
             }
         }
@@ -238,8 +238,8 @@ namespace Startron
         {
             switch (direction)
             {
-                case Constant.N:
-                case Constant.S:
+                case Constant.NORTH:
+                case Constant.SOUTH:
                 default:
                     if (startY < endY)
                     {
@@ -296,8 +296,8 @@ namespace Startron
                         }
                     }
                     break;
-                case Constant.E:
-                case Constant.W:
+                case Constant.EAST:
+                case Constant.WEST:
                     if (startX < endX)
                     {
                         if (startY < endY)
@@ -578,7 +578,7 @@ namespace Startron
                     {
                         if (charInd < screenWidth && chars[charInd] != '₧')
                         {
-                            DrawCharacter(Constant.WHITE, 0, chars[charInd], charInd, yInd);
+                            DrawCharacter(Colour.WHITE, 0, chars[charInd], charInd, yInd);
                         }
                     }
                     yInd++;
@@ -595,10 +595,10 @@ namespace Startron
             switch (tile)
             {
                 case 1:
-                    DrawCharacter(lit ? Constant.GRAY : Constant.DARK_GRAY, lit ? Constant.GRAY : Constant.DARK_GRAY, '█', x, y);
+                    DrawCharacter(lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, '█', x, y);
                     break;
                 case 2:
-                    DrawCharacter(Constant.DARK_GRAY, lit ? (short)4 : (short)6, '▓', x, y);
+                    DrawCharacter(Colour.DARK_GREY, lit ? (short)4 : (short)6, '▓', x, y);
                     break;
                 case 3:
                     DrawCharacter(lit ? (short)10 : (short)2, lit ? (short)4 : (short)6, '▓', x, y);
@@ -607,61 +607,61 @@ namespace Startron
                     DrawCharacter(lit ? (short)10 : (short)2, lit ? (short)4 : (short)6, '♣', x, y);
                     break;
                 case 5:
-                    DrawCharacter(Constant.WHITE, Constant.DARK_GRAY, '♦', x, y);
+                    DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '♦', x, y);
                     break;
                 case 6:
-                    DrawCharacter(5, Constant.DARK_GRAY, '░', x, y);
+                    DrawCharacter(5, Colour.DARK_GREY, '░', x, y);
                     break;
                 case 7:
-                    DrawCharacter(0, Constant.DARK_GRAY, '■', x, y);
+                    DrawCharacter(0, Colour.DARK_GREY, '■', x, y);
                     break;
                 case 8:
-                    DrawCharacter(Constant.GRAY, Constant.DARK_GRAY, '▒', x, y);
+                    DrawCharacter(Colour.LIGHT_GREY, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 9:
-                    DrawCharacter(6, Constant.DARK_GRAY, '▓', x, y);
+                    DrawCharacter(6, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 10:
-                    DrawCharacter(10, Constant.DARK_GRAY, '▒', x, y);
+                    DrawCharacter(10, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 11:
-                    DrawCharacter(11, Constant.DARK_GRAY, '▓', x, y);
+                    DrawCharacter(11, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 12:
-                    DrawCharacter(6, Constant.DARK_GRAY, '█', x, y);
+                    DrawCharacter(6, Colour.DARK_GREY, '█', x, y);
                     break;
                 case 13:
-                    DrawCharacter(2, Constant.DARK_GRAY, '░', x, y);
+                    DrawCharacter(2, Colour.DARK_GREY, '░', x, y);
                     break;
                 case 14:
-                    DrawCharacter(4, Constant.DARK_GRAY, '■', x, y);
+                    DrawCharacter(4, Colour.DARK_GREY, '■', x, y);
                     break;
                 case 15:
-                    DrawCharacter(0, Constant.DARK_GRAY, '▒', x, y);
+                    DrawCharacter(0, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 16:
-                    DrawCharacter(13, Constant.DARK_GRAY, '▓', x, y);
+                    DrawCharacter(13, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 17:
-                    DrawCharacter(Constant.WHITE, Constant.DARK_GRAY, '░', x, y);
+                    DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '░', x, y);
                     break;
                 case 18:
-                    DrawCharacter(Constant.WHITE, Constant.DARK_GRAY, '█', x, y);
+                    DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '█', x, y);
                     break;
                 case 19:
-                    DrawCharacter(0, Constant.DARK_GRAY, '¶', x, y);
+                    DrawCharacter(0, Colour.DARK_GREY, '¶', x, y);
                     break;
                 case 20:
-                    DrawCharacter(1, Constant.DARK_GRAY, '◙', x, y);
+                    DrawCharacter(1, Colour.DARK_GREY, '◙', x, y);
                     break;
                 case 21:
-                    DrawCharacter(lit ? Constant.WHITE : Constant.GRAY, lit ? (short)4 : (short)6, '⌂', x, y);
+                    DrawCharacter(lit ? Colour.WHITE : Colour.LIGHT_GREY, lit ? (short)4 : (short)6, '⌂', x, y);
                     break;
                 case 22:
-                    DrawCharacter(lit ? Constant.DARK_GRAY : (short)0, lit ? (short)4 : (short)6, '╫', x, y);
+                    DrawCharacter(lit ? Colour.DARK_GREY : (short)0, lit ? (short)4 : (short)6, '╫', x, y);
                     break;
                 case 23:
-                    DrawCharacter(lit ? Constant.WHITE : Constant.GRAY, lit ? Constant.GRAY : Constant.DARK_GRAY, '◘', x, y);
+                    DrawCharacter(lit ? Colour.WHITE : Colour.LIGHT_GREY, lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, '◘', x, y);
                     break;
                 default:
                     return;

@@ -101,22 +101,22 @@ namespace Startron
         {
             switch (type)
             {
-                case Constant.ENTITY.ROCK_BELT:
+                case Constant.ENT_ROCKS:
                     width = 64;
                     height = 32;
                     map = new byte[width, height];
                     break;
-                case Constant.ENTITY.SMALL_MOON:
+                case Constant.ENT_MOON:
                     width = 128;
                     height = 32;
                     map = new byte[width, height];
                     break;
-                case Constant.ENTITY.MOON:
+                case Constant.ENT_PLANET:
                     width = 256;
                     height = 64;
                     map = new byte[width, height];
                     break;
-                case Constant.ENTITY.STATION:
+                case Constant.ENT_STATION:
                     width = 32;
                     height = 16;
                     map = new byte[width, height];

@@ -47,23 +47,23 @@ namespace Startron
 
             switch (GameState.mode)
             {
-                case (byte)Constant.MODE.MENU:
+                case Constant.MODE_MENU:
                     MenuProcessing.Process(input);
                     break;
-                case (byte)Constant.MODE.PLAY:
+                case Constant.MODE_GAME:
                     // This runs before the location and perspective handlers, so an escape or quit
                     // key switches to the menu while those handlers still see this frame's input.
                     ProcessGeneralGameplay(input);
 
                     switch (GameState.location)
                     {
-                        case (byte)Constant.LOCATION.COSMOS:
+                        case Constant.LOC_COSMOS:
                             CosmosProcessing.Process(input);
                             break;
-                        case (byte)Constant.LOCATION.SYSTEM:
+                        case Constant.LOC_SYSTEM:
                             SystemProcessing.Process(input);
                             break;
-                        case (byte)Constant.LOCATION.BODY:
+                        case Constant.LOC_BODY:
                             BodyProcessing.Process(input);
                             break;
                     }
@@ -72,19 +72,19 @@ namespace Startron
                     // here may read changes the location handler just made.
                     switch (GameState.perspective)
                     {
-                        case (byte)Constant.PERSPECTIVE.OVERVIEW:
+                        case Constant.PERS_OVERVIEW:
                             OverviewProcessing.Process(input);
                             break;
-                        case (byte)Constant.PERSPECTIVE.BRIDGE:
+                        case Constant.PERS_BRIDGE:
                             BridgeProcessing.Process(input);
                             break;
-                        case (byte)Constant.PERSPECTIVE.CARGO_BAY:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayProcessing.Process(input);
                             break;
-                        case (byte)Constant.PERSPECTIVE.ENGINEERING:
+                        case Constant.PERS_ENGINEERING:
                             EngineeringProcessing.Process(input);
                             break;
-                        case (byte)Constant.PERSPECTIVE.STATION:
+                        case Constant.PERS_STATION:
                             StationProcessing.Process(input);
                             break;
                     }
@@ -105,24 +105,24 @@ namespace Startron
         {
             switch (GameState.mode)
             {
-                case (byte)Constant.MODE.MENU:
+                case Constant.MODE_MENU:
                     MenuRendering.Draw();
                     break;
-                case (byte)Constant.MODE.PLAY:
+                case Constant.MODE_GAME:
                     switch (GameState.perspective)
                     {
-                        case (byte)Constant.PERSPECTIVE.OVERVIEW:
+                        case Constant.PERS_OVERVIEW:
                             // Only the overview perspective depends on location; the cabin views
                             // draw the same whatever the location is.
                             switch (GameState.location)
                             {
-                                case (byte)Constant.LOCATION.COSMOS:
+                                case Constant.LOC_COSMOS:
                                     CosmosRendering.Draw();
                                     break;
-                                case (byte)Constant.LOCATION.SYSTEM:
+                                case Constant.LOC_SYSTEM:
                                     SystemRendering.Draw();
                                     break;
-                                case (byte)Constant.LOCATION.BODY:
+                                case Constant.LOC_BODY:
                                     BodyRendering.Draw();
                                     break;
                             }
@@ -131,16 +131,16 @@ namespace Startron
                             // top of it.
                             OverviewRendering.Draw();
                             break;
-                        case (byte)Constant.PERSPECTIVE.BRIDGE:
+                        case Constant.PERS_BRIDGE:
                             BridgeRendering.Draw();
                             break;
-                        case (byte)Constant.PERSPECTIVE.CARGO_BAY:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayRendering.Draw();
                             break;
-                        case (byte)Constant.PERSPECTIVE.ENGINEERING:
+                        case Constant.PERS_ENGINEERING:
                             EngineeringRendering.Draw();
                             break;
-                        case (byte)Constant.PERSPECTIVE.STATION:
+                        case Constant.PERS_STATION:
                             StationRendering.Draw();
                             break;
                     }
@@ -190,7 +190,7 @@ namespace Startron
                     GameState.playMusic = !GameState.playMusic;
 
                 if (input.escapeKey || input.qKey)
-                    GameState.mode = (byte)Constant.MODE.MENU;
+                    GameState.mode = Constant.MODE_MENU;
             }
         }
     }

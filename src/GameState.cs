@@ -39,7 +39,7 @@ namespace Startron
         /// those casts.
         /// </summary>
         public static byte species = 0;     // Player ship's species
-        public static byte mode = (byte)Constant.MODE.MENU;        // Mode: Menu, play, ...
+        public static byte mode = Constant.MODE_MENU;        // Mode: Menu, play, ...
         public static byte perspective = 0; // Overview, bridge cabin view, 
         public static byte location = 0;    // Cosmos, system, body
         public static byte shipDirection = 0;            // Ship direction

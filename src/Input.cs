@@ -35,7 +35,7 @@ namespace Startron
         {
             // The mode is passed by value once, so it never becomes QUIT here and this loop runs
             // for the life of the process, blocking in ReadKey.
-            while (!Console.KeyAvailable || mode != (byte)Constant.MODE.QUIT)
+            while (!Console.KeyAvailable || mode != Constant.MODE_EXIT)
             {
                 // Passing true keeps the key from being echoed to the console.
                 ConsoleKeyInfo keyInfo = Console.ReadKey(true);

@@ -74,15 +74,15 @@ namespace Startron
                         switch (stars[x, y])
                         {
                             case 1:
-                                DrawApi.DrawCharacter(Constant.WHITE, 0, '.', (int)sx, (int)sy);
+                                DrawApi.DrawCharacter(Colour.WHITE, 0, '.', (int)sx, (int)sy);
                                 break;
                             case 2:
-                                DrawApi.DrawCharacter(Constant.GRAY, 0, '.', (int)sx, (int)sy);
+                                DrawApi.DrawCharacter(Colour.LIGHT_GREY, 0, '.', (int)sx, (int)sy);
                                 break;
                             case 3:
                                 // Shade 3 and colour-5 stars ignore sx and sy, so they stay fixed
                                 // while the others drift.
-                                DrawApi.DrawCharacter(Constant.DARK_GRAY, 0, '.', x, y);
+                                DrawApi.DrawCharacter(Colour.DARK_GREY, 0, '.', x, y);
                                 break;
                             case 4:
                                 DrawApi.DrawCharacter(5, 0, '.', x, y);

@@ -37,7 +37,7 @@ namespace Startron
             DrawApi.CreateScreen(120, 60);
 
             // Busy loop with no frame delay; it runs as fast as processing and drawing allow.
-            while (GameState.mode != (byte)Constant.MODE.QUIT)
+            while (GameState.mode != Constant.MODE_EXIT)
             {
                 game.Process(input);
 

@@ -94,7 +94,7 @@ namespace Startron
                             byte b = targetEntity.type;
                             // Only these four body types have drawable surfaces in BodyRendering;
                             // any other type is not landable.
-                            if (b == (int)TileType.Desert || b == (int)TileType.Ice || b == (int)TileType.Ocean || b == (int)TileType.Forest)
+                            if (b == Constant.ENT_ROCKS || b == Constant.ENT_MOON || b == Constant.ENT_PLANET || b == Constant.ENT_STATION)
                             {
                                 GameState.bodyAvailable = true;
                             }
@@ -145,15 +145,15 @@ namespace Startron
         {
             switch (type)
             {
-            case (int)TileType.Ice:
+            case Constant.ENT_MOON:
                 return 6;
-            case (int)TileType.Ocean:
+            case Constant.ENT_PLANET:
                 return 8;
-            case (int)TileType.Swampy:
+            case Constant.ENT_GAS_GIANT:
                 return 10;
-            case (int)TileType.Tropical:
+            case Constant.ENT_SHIP:
                 return 3;
-            case (int)TileType.Forest:
+            case Constant.ENT_STATION:
                 return 1;
             default:
                 return 2;
