@@ -86,9 +86,9 @@ namespace Startron
                 int width = (ent.width / 2);
                 int threshX = GameState.bodyPosX + width;
                 int threshY = GameState.bodyPosY + (ent.height / 2);
-                // The column is checked together with the side offset so the back-side read cannot
-                // pass the map edge. Off the map, overTile becomes 0.
-                if (threshX >= 0 && threshX + (GameState.side ? width : 0) < ent.width && threshY >= 0 && threshY < ent.height)
+                // The column is checked against the visible face, so neither side reads the other
+                // half. Off the face, overTile becomes 0.
+                if (threshX >= 0 && threshX < width && threshY >= 0 && threshY < ent.height)
                 {
                     GameState.overTile = ent.map[GameState.side ? threshX + width : threshX, threshY];
                 }
