@@ -81,16 +81,7 @@ namespace Startron.Tests
         [Fact]
         public void Quit_OnTheMenu_WithQOrEscape_EndsTheProgram()
         {
-            GameState.mode = Constant.MODE_MENU;
-            Play play = new Play();
-
-            play.Frame(input => input.qKey = true);
-            Assert.Equal(Constant.MODE_EXIT, GameState.mode);
-
-            GameState.mode = Constant.MODE_MENU;
-            GameState.keyLock = false;
-            play.Frame(input => input.escapeKey = true);
-            Assert.Equal(Constant.MODE_EXIT, GameState.mode);
+            QAndEscapeEachLeave(Constant.MODE_MENU, Constant.MODE_EXIT);
         }
 
         [Fact]
@@ -249,15 +240,20 @@ namespace Startron.Tests
         {
             Play.Cosmos();
             Play.Enter(Constant.LOC_COSMOS);
+
+            QAndEscapeEachLeave(Constant.MODE_GAME, Constant.MODE_MENU);
+        }
+
+        private static void QAndEscapeEachLeave(byte from, byte to)
+        {
             Play play = new Play();
-
-            play.Frame(input => input.qKey = true);
-            Assert.Equal(Constant.MODE_MENU, GameState.mode);
-
-            GameState.mode = Constant.MODE_GAME;
-            GameState.keyLock = false;
-            play.Frame(input => input.escapeKey = true);
-            Assert.Equal(Constant.MODE_MENU, GameState.mode);
+            foreach (bool escape in new[] { false, true })
+            {
+                GameState.mode = from;
+                GameState.keyLock = false;
+                play.Frame(input => { input.qKey = !escape; input.escapeKey = escape; });
+                Assert.Equal(to, GameState.mode);
+            }
         }
     }
 }
