@@ -113,7 +113,7 @@ int WriteConsoleOutputW(intptr_t handle, const CHAR_INFO *buffer, COORD bufferSi
                              ((back & 8) ? 100 : 40) + AnsiColour(back));
             }
             p = PutUtf8(p, cell.UnicodeChar);
-            cursor = position + 1;
+            cursor = x + 1 < bufferSize.X ? position + 1 : -1;
         }
     }
 
