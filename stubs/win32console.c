@@ -27,20 +27,14 @@ int SetConsoleOutputCP(uint32_t codePage) { return 1; }
 int SetConsoleCP(uint32_t codePage) { return 1; }
 
 /* Only the console output is opened here; any other name fails with an invalid handle. */
-intptr_t CreateFileW(const uint16_t *fileName, uint32_t access, uint32_t share, void *security,
-                     uint32_t disposition, int32_t flags, void *template)
+intptr_t CreateFile(const uint16_t *fileName, uint32_t access, uint32_t share, void *security,
+                    uint32_t disposition, int32_t flags, void *template)
 {
     static const char conout[] = "CONOUT$";
     for (int i = 0; i < 8; i++)
         if (fileName[i] != (uint16_t)conout[i])
             return -1;
     return dup(STDOUT_FILENO);
-}
-
-intptr_t CreateFile(const uint16_t *fileName, uint32_t access, uint32_t share, void *security,
-                    uint32_t disposition, int32_t flags, void *template)
-{
-    return CreateFileW(fileName, access, share, security, disposition, flags, template);
 }
 
 /* Console attributes put blue, green and red in bits 0, 1 and 2 (bit 3 bright); ANSI counts
