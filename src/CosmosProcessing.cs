@@ -25,18 +25,22 @@ namespace Startron
                 if (input.upKey && GameState.systemAvailable && GameState.systems[GameState.inSystem].n > -1)
                 {
                     GameState.inSystem = GameState.systems[GameState.inSystem].n;
+                    GameState.systemAvailable = false;
                 }
                 if (input.downKey && GameState.systemAvailable && GameState.systems[GameState.inSystem].s > -1)
                 {
                     GameState.inSystem = GameState.systems[GameState.inSystem].s;
+                    GameState.systemAvailable = false;
                 }
                 if (input.leftKey && GameState.systemAvailable && GameState.systems[GameState.inSystem].w > -1)
                 {
                     GameState.inSystem = GameState.systems[GameState.inSystem].w;
+                    GameState.systemAvailable = false;
                 }
                 if (input.rightKey && GameState.systemAvailable && GameState.systems[GameState.inSystem].e > -1)
                 {
                     GameState.inSystem = GameState.systems[GameState.inSystem].e;
+                    GameState.systemAvailable = false;
                 }
             }
             // Entering a system clears any selected or entered body and places the ship on a

@@ -22,9 +22,7 @@ namespace Startron
 
         public static void CreateScreen(short newScreenWidth, short newScreenHeight)
         {
-            // The backing array is always 120 by 60. A logical size larger than that passes the
-            // bounds checks and then throws IndexOutOfRangeException.
-            screen = new ConsoleUtil.ColouredChar[120, 60];
+            screen = new ConsoleUtil.ColouredChar[newScreenWidth, newScreenHeight];
             screenWidth = newScreenWidth;
             screenHeight = newScreenHeight;
         }

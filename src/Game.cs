@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using WMPLib;
 
 namespace Startron
@@ -41,6 +42,7 @@ namespace Startron
         // Logic processing
         public void Process(Input input)
         {
+            Monitor.Enter(input);
             // Music state is reconciled before the mode dispatch, so a toggle made last frame
             // takes effect at the start of this one, in menu or play mode.
             ProcessGeneral();
@@ -98,6 +100,7 @@ namespace Startron
             // Flags are cleared after processing; the input task sets them again only when a new
             // key arrives.
             input.Reset();
+            Monitor.Exit(input);
         }
 
         // Drawing

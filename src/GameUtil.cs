@@ -112,7 +112,7 @@ namespace Startron {
                 case 3:
                     return 1;
                 case 4:
-                    return 1;
+                    return 2;
                 case 5:
                     return 3;
                 case 6:

@@ -40,6 +40,9 @@ namespace Startron
                 // Passing true keeps the key from being echoed to the console.
                 ConsoleKeyInfo keyInfo = Console.ReadKey(true);
 
+                // Waits while the game loop holds the input, so no flag is set between its reads
+                // and Reset.
+                lock (this)
                 switch (keyInfo.Key)
                 {
                     // Arrow keys and WASD set the same direction flag.

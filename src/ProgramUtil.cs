@@ -6,15 +6,14 @@ namespace Startron {
     /// </summary>
     class ProgramUtil {
         /// <summary>
-        /// Gets the number of milliseconds since midnight, 1st January 0001.
+        /// Gets the number of milliseconds since the system started.
         /// </summary>
         /// <returns>
-        /// Number of milliseconds since midnight, 1st January 0001.
+        /// Number of milliseconds since the system started.
         /// </returns>
         public static long GetMillis() {
-            // One tick is 100 nanoseconds, so dividing by 10000 gives milliseconds. Local time is
-            // used, so clock or daylight-saving changes shift the value.
-            return DateTime.Now.Ticks / 10000;
+            // A steady count that clock or daylight-saving changes do not shift.
+            return Environment.TickCount64;
         }
 
         /// <summary>

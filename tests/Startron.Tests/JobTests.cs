@@ -85,14 +85,14 @@ namespace Startron.Tests
         }
 
         [Fact]
-        public void CosmosMap_ArrowPicksTheLinkedSystem_ShipTravels_AndIEntersIt()
+        public void CosmosMap_ArrowPicksTheLinkedSystem_OnlyOnceBeforeArriving_ShipTravels_AndIEntersIt()
         {
             Play.Cosmos();
             Play.Enter(Constant.LOC_COSMOS);
             Play play = new Play();
             play.WaitFor(() => GameState.systemAvailable);
 
-            play.Press(input => input.upKey = true);
+            play.Press(input => { input.upKey = true; input.downKey = true; });
             Assert.Equal(1, GameState.inSystem);
             play.WaitFor(() => GameState.cosmosPosY == -3 && GameState.systemAvailable);
             Assert.Equal(Constant.NORTH, GameState.shipDirection);
