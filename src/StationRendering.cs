@@ -142,14 +142,14 @@ namespace Startron {
 
         private static void DrawUi() {
             DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
-            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, Colour.LIGHT_GREY);
-            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, Colour.BLACK);
+            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
+            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
             DrawApi.DrawBox(6, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
-            DrawApi.DrawText(Text.GetText("bridge"), GameState.screenWidth - 15, GameState.screenHeight - 8, Colour.BLACK);
-            DrawApi.DrawText(Text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 6, Colour.BLUE);
-            DrawApi.DrawText(Text.GetText("cargoBay"), GameState.screenWidth - 15, GameState.screenHeight - 4, Colour.BLACK);
-            DrawApi.DrawText(Text.GetText("engineering"), GameState.screenWidth - 15, GameState.screenHeight - 2, Colour.BLACK);
+            DrawApi.DrawText(Text.GetText("bridge"), GameState.screenWidth - 15, GameState.screenHeight - 8, 0);
+            DrawApi.DrawText(Text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 6, 1);
+            DrawApi.DrawText(Text.GetText("cargoBay"), GameState.screenWidth - 15, GameState.screenHeight - 4, 0);
+            DrawApi.DrawText(Text.GetText("engineering"), GameState.screenWidth - 15, GameState.screenHeight - 2, 0);
         }
     }
 }

@@ -211,15 +211,15 @@ namespace Startron {
             DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             // The zoom-in option is only shown when a body is in range to enter.
             if (GameState.bodyAvailable) {
-                DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, Colour.PURPLE);
+                DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, 5);
             }
-            DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 6, Colour.PURPLE);
-            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, Colour.LIGHT_GREY);
-            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, Colour.BLACK);
+            DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 6, 5);
+            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
+            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
             DrawApi.DrawBox(1, 18, GameState.screenHeight - 4, 34, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("select"), 19, GameState.screenHeight - 3);
-            DrawApi.DrawText(Text.GetText("goToEntity"), 19, GameState.screenHeight - 2, Colour.BLACK);
+            DrawApi.DrawText(Text.GetText("goToEntity"), 19, GameState.screenHeight - 2, 0);
         }
     }
 }
