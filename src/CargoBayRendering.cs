@@ -18,7 +18,7 @@ namespace Startron
             DrawApi.DrawText(Text.GetText("cargoBay"), GameState.midScreenX - 19, GameState.midScreenY - 9);
             // Up to 32 inventory slots; column 0 holds the resource id and column 1 the count.
             // Empty or zero-count slots are skipped.
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++)
             {
                 if (GameState.inventory[i, 0] != 0 && GameState.inventory[i, 1] > 0)
                 {

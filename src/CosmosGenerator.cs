@@ -18,7 +18,7 @@ namespace Startron
         {
             // The array must hold every system made: 1 root, then 4, 8 and 16 new systems in the
             // three generations (each new system starts with one link), giving 29 of 64 slots.
-            systems = new System[64]; // Max number of systems
+            systems = new System[Constant.SYSTEM_COUNT]; // Max number of systems
             systemIndex = 0;
 
             // Root at the origin; the direction given is not one of the four cases, so it gets no

@@ -39,7 +39,7 @@ namespace Startron
         public Entity(string serialisedEntity)
         {
             // Remove first 7 characters to remove prefix
-            serialisedEntity = serialisedEntity.Substring("entity:".Length);
+            serialisedEntity = serialisedEntity.Substring(Constant.ENTITY_DELIMITER.Length);
 
             string[] values = serialisedEntity.Split(',');
             name = values[0];
@@ -70,7 +70,7 @@ namespace Startron
 
         public string Serialise()
         {
-            string serialisedEntity = "entity:" + name + "," + type.ToString() + "," +
+            string serialisedEntity = Constant.ENTITY_DELIMITER + name + "," + type.ToString() + "," +
                 distance.ToString() + "," + angle.ToString() + "\n";
 
             // Types with no map write only their header line.

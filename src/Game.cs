@@ -27,9 +27,8 @@ namespace Startron
             // start playback.
             GameState.playMusic = true;
 
-            var music = new WindowsMediaPlayer();
-            music.URL = "res/music.mp3";
-            this.music = music;
+            music = new WindowsMediaPlayer();
+            music.URL = Constant.RESOURCE_PATH + Constant.MUSIC_NAME + Constant.FILE_EXTENSION_MUSIC;
 
             // Scenes are loaded once here and kept in GameState; the bridge, cargo bay,
             // engineering and station views read these arrays rather than loading files per frame.

@@ -43,11 +43,11 @@ namespace Startron
         public static byte perspective = 0; // Overview, bridge cabin view, 
         public static byte location = 0;    // Cosmos, system, body
         public static byte shipDirection = 0;            // Ship direction
-        public static byte[] addons = new byte[4];                 // Ship addons (inventory, weapon, boosters, shield)
+        public static byte[] addons = new byte[Constant.ADDON_SIZE];                 // Ship addons (inventory, weapon, boosters, shield)
         /// <summary>
         /// 32 inventory slots, each holding a tile and an item byte.
         /// </summary>
-        public static byte[,] inventory = new byte[32, 2];             // Inventory, [,0]: Tile, [,1]: Item
+        public static byte[,] inventory = new byte[Constant.INVENTORY_SIZE, 2];             // Inventory, [,0]: Tile, [,1]: Item
         public static byte overTile = 0;    // Tile that is currently being stood on
         public static short mineTick = 0;   // Ticks down, until a resource has been mined
 

@@ -42,13 +42,13 @@ namespace Startron {
 
         public static void CheckForCosmos(string cosmosName) {
             // Only sets the flag; the file itself is not opened or validated here.
-            GameState.cosmosExists = File.Exists(cosmosName + ".cms");
+            GameState.cosmosExists = File.Exists(cosmosName + Constant.FILE_EXTENSION_COSMOS);
         }
 
         public static void SaveCosmos(System[] systems, string name) {
             // Overwrites any existing file of the same name. Null slots are skipped, so trailing
             // unused array entries are never written.
-            using (StreamWriter writer = new StreamWriter(name + ".cms")) {
+            using (StreamWriter writer = new StreamWriter(name + Constant.FILE_EXTENSION_COSMOS)) {
                 for (int i = 0; i < systems.Length; i++) {
                     if (systems[i] != null) {
                         writer.Write(systems[i].Serialise());
@@ -59,21 +59,21 @@ namespace Startron {
 
         public static bool LoadCosmos(string cosmosName) {
             try {
-                string[] data = File.ReadAllLines(cosmosName + ".cms");
+                string[] data = File.ReadAllLines(cosmosName + Constant.FILE_EXTENSION_COSMOS);
                 // Counters start at -1 so the first "system:" or "entity:" line advances them to
                 // index 0; the final increment turns the last index into a count.
                 GameState.systemCount = -1;
                 int entityCount = -1;
                 // Fixed capacity of 64 systems; a file with more throws, and the catch reports the
                 // whole load as failed.
-                GameState.systems = new System[64];
+                GameState.systems = new System[Constant.SYSTEM_COUNT];
 
                 foreach (string thisLine in data) {
-                    if (thisLine.StartsWith("system:")) {
+                    if (thisLine.StartsWith(Constant.SYSTEM_DELIMITER)) {
                         GameState.systemCount++;
                         GameState.systems[GameState.systemCount] = new System(thisLine);
                         entityCount = -1;
-                    } else if (thisLine.StartsWith("entity:")) {
+                    } else if (thisLine.StartsWith(Constant.ENTITY_DELIMITER)) {
                         entityCount++;
                         GameState.systems[GameState.systemCount].entities[entityCount] = new Entity(thisLine);
                     } else {
@@ -93,7 +93,7 @@ namespace Startron {
 
         public static string[] LoadScene(string sceneName) {
             try {
-                return File.ReadAllLines("res/" + sceneName + ".sce");
+                return File.ReadAllLines(Constant.RESOURCE_PATH + sceneName + Constant.FILE_EXTENSION_SCENE);
             } catch (Exception) {
                 // Null signals a missing or unreadable scene; callers must check before use.
                 return null;

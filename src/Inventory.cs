@@ -7,7 +7,7 @@ namespace Startron {
         /// </summary>
         public static void Give(byte resource) {
             bool found = false;
-            for (int inventoryCount = 0; inventoryCount < 32 && !found; inventoryCount++) {
+            for (int inventoryCount = 0; inventoryCount < Constant.INVENTORY_SIZE && !found; inventoryCount++) {
                 if (GameState.inventory[inventoryCount, 0] == resource) {
                     GameState.inventory[inventoryCount, 1]++;
                     found = true;
@@ -16,7 +16,7 @@ namespace Startron {
 
             if (!found) {
                 bool emptySlotFound = false;
-                for (int inventoryCount = 0; inventoryCount < 32 && !emptySlotFound; inventoryCount++) {
+                for (int inventoryCount = 0; inventoryCount < Constant.INVENTORY_SIZE && !emptySlotFound; inventoryCount++) {
                     if (GameState.inventory[inventoryCount, 0] == 0) {
                         GameState.inventory[inventoryCount, 0] = resource;
                         GameState.inventory[inventoryCount, 1]++;

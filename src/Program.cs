@@ -17,10 +17,10 @@ namespace Startron
         static void Main(string[] arguments)
         {
             // Define stuff
-            ConsoleUtil.SetupConsole(Text.GetText("title"), 120, 60, 400, 40);
+            ConsoleUtil.SetupConsole(Text.GetText("title"), Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT, Constant.SCREEN_X, Constant.SCREEN_Y);
 
             // Must match the console size passed to SetupConsole above.
-            game = new Game(120, 60);
+            game = new Game(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
             input = new Input();
 
             // Start input thread
@@ -34,7 +34,7 @@ namespace Startron
 
 
             // Game loop
-            DrawApi.CreateScreen(120, 60);
+            DrawApi.CreateScreen(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
 
             // Busy loop with no frame delay; it runs as fast as processing and drawing allow.
             while (GameState.mode != Constant.MODE_EXIT)

@@ -43,7 +43,7 @@ namespace Startron
         public System(string serialisedSystem)
         {
             // Remove first 7 characters to remove prefix
-            serialisedSystem = serialisedSystem.Substring("system:".Length);
+            serialisedSystem = serialisedSystem.Substring(Constant.SYSTEM_DELIMITER.Length);
 
             string[] values = serialisedSystem.Split(',');
             name = values[0];
@@ -71,7 +71,7 @@ namespace Startron
                 serialisedEntities += entity.Serialise();
             }
 
-            string serialisedSystem = "system:" +
+            string serialisedSystem = Constant.SYSTEM_DELIMITER +
                 name + "," + type.ToString() + "," +
                 x.ToString() + "," + y.ToString() + "," +
                 n.ToString() + "," + s.ToString() + "," +
