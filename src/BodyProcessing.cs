@@ -22,27 +22,27 @@ namespace Startron
             // cannot change mid-transfer.
             if (GameState.mineTick == 0)
             {
-                if (GameState.perspective == 0)
+                if (GameState.perspective == Constant.PERS_OVERVIEW)
                 {
                     if (input.upKey)
                     {
                         GameState.bodyPosY--;
-                        GameState.shipDirection = 0;
+                        GameState.shipDirection = Constant.NORTH;
                     }
                     if (input.downKey)
                     {
                         GameState.bodyPosY++;
-                        GameState.shipDirection = 2;
+                        GameState.shipDirection = Constant.SOUTH;
                     }
                     if (input.leftKey)
                     {
                         GameState.bodyPosX--;
-                        GameState.shipDirection = 3;
+                        GameState.shipDirection = Constant.WEST;
                     }
                     if (input.rightKey)
                     {
                         GameState.bodyPosX++;
-                        GameState.shipDirection = 1;
+                        GameState.shipDirection = Constant.EAST;
                     }
                 }
                 // keyLock gates one-shot actions so a held key does not fire them every frame;
@@ -53,35 +53,35 @@ namespace Startron
                     {
                         // Only entity types 2 and 3 have a second side stored in the right half of
                         // their map, so flipping is limited to them.
-                        if (ent.type == 2 || ent.type == 3)
+                        if (ent.type == Constant.ENT_MOON || ent.type == Constant.ENT_PLANET)
                         {
                             GameState.side = !GameState.side;
                         }
                     }
                     if (input.gKey || input.spaceKey)
                     {
-                        if (GameState.overTile == 23)
+                        if (GameState.overTile == Constant.TIL_DOCK)
                         {
-                            GameState.perspective = 5;
+                            GameState.perspective = Constant.PERS_STATION;
                         }
                     }
                     // Tiles 5 to 18 are the mineable range; the same range decides whether the
                     // mine hint is drawn.
-                    if (input.nKey && GameState.overTile >= 5 && GameState.overTile <= 18) // Mine
+                    if (input.nKey && GameState.overTile >= Constant.TIL_SILITZ && GameState.overTile <= Constant.TIL_CALCYGEN) // Mine
                     {
                         // Counted down once per 100 ms below, so 20 ticks last about 2 seconds.
-                        GameState.mineTick = 20; // 2000 ms
+                        GameState.mineTick = Constant.DEFAULT_MINE_TICKS; // 2000 ms
                     }
                     if (input.oKey)
                     {
-                        GameState.location = 1;
+                        GameState.location = Constant.LOC_SYSTEM;
                     }
                 }
             }
 
             // For two-sided bodies the visible face is half the map wide; the back side is read at
             // the same column plus that half width.
-            if (ent.type == 2 || ent.type == 3)
+            if (ent.type == Constant.ENT_MOON || ent.type == Constant.ENT_PLANET)
             {
                 int width = (ent.width / 2);
                 int threshX = GameState.bodyPosX + width;
@@ -114,7 +114,7 @@ namespace Startron
             }
 
             long l = ProgramUtil.GetMillis();
-            if (l >= lastMovementUpdate + 30) // Updates entities only
+            if (l >= lastMovementUpdate + Constant.SYSTEM_MOVEMENT_TICK) // Updates entities only
             {
                 if (GameState.systems[GameState.inSystem].entities.Length > 0)
                 {
@@ -130,7 +130,7 @@ namespace Startron
             }
             // Each body advances one degree per second, so a full orbit takes 360 seconds. The
             // value wraps to stay in 0 to 359.
-            if (l >= lastSystemUpdate + 1000) // Once per second - updates angles
+            if (l >= lastSystemUpdate + Constant.SYSTEM_PROCESS_TICK) // Once per second - updates angles
             {
                 foreach (Entity e in GameState.systems[GameState.inSystem].entities)
                 {
@@ -142,7 +142,7 @@ namespace Startron
                 }
                 lastSystemUpdate = l;
             }
-            if (l >= lastMineUpdate + 100) // 10 times per second - resource transfer
+            if (l >= lastMineUpdate + Constant.MINE_TICK) // 10 times per second - resource transfer
             {
                 if (GameState.mineTick > 0)
                 {

@@ -216,7 +216,7 @@ namespace Startron
             // Mine and zoom hints are hidden while mining, matching the locked controls.
             if (GameState.mineTick == 0)
             {
-                if (GameState.overTile >= 5 && GameState.overTile <= 18)
+                if (GameState.overTile >= Constant.TIL_SILITZ && GameState.overTile <= Constant.TIL_CALCYGEN)
                 {
                     DrawApi.DrawText(Text.GetText("mine"), 1, GameState.screenHeight - 8, 2);
                 }

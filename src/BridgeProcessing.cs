@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.cKey) // Cargo bay
                 {
-                    GameState.perspective = 2;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
                 }
                 if (input.eKey) // Engineering
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_ENGINEERING;
                 }
                 if (input.vKey) // Pilot
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
             }
         }

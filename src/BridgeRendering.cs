@@ -123,7 +123,7 @@ namespace Startron
             long l = ProgramUtil.GetMillis();
             // Each crew sprite has a 1 in 10 chance per half second to switch to one of four
             // poses.
-            if (l >= lastMovementTime + 500) // Update twice per second
+            if (l >= lastMovementTime + Constant.BRIDGE_MOVEMENT_TICK) // Update twice per second
             {
                 if (random.Next(10) == 0)
                 {

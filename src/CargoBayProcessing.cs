@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.bKey) // Bridge
                 {
-                    GameState.perspective = 4;
+                    GameState.perspective = Constant.PERS_BRIDGE;
                 }
                 if (input.eKey) // Engineering
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_ENGINEERING;
                 }
                 if (input.vKey) // Pilot
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace Startron
 
         public static void Process(Input input)
         {
-            if (GameState.perspective == 0)
+            if (GameState.perspective == Constant.PERS_OVERVIEW)
             {
                 // Changing target is only allowed once the ship has arrived (systemAvailable); -1
                 // marks no neighbour in that direction.
@@ -49,16 +49,16 @@ namespace Startron
             {
                 GameState.targetEntity = -1;
                 GameState.inEntity = -1;
-                GameState.location = 1;
+                GameState.location = Constant.LOC_SYSTEM;
                 // One of eight compass angles, 0 to 315 in steps of 45, so the entry point is
                 // always a diagonal or straight one.
                 int rand = random.Next(8) * 45;
-                GameState.systemPosX = (int)(100 * Math.Sin(rand * (Math.PI / 180)));
-                GameState.systemPosY = (int)(100 * Math.Cos(rand * (Math.PI / 180)));
+                GameState.systemPosX = (int)(Constant.SYSTEM_ENTRY_DISTANCE * Math.Sin(rand * (Math.PI / 180)));
+                GameState.systemPosY = (int)(Constant.SYSTEM_ENTRY_DISTANCE * Math.Cos(rand * (Math.PI / 180)));
             }
 
             long l = ProgramUtil.GetMillis();
-            if (l >= lastMovementUpdate + 50) // Updates cosmos jumps
+            if (l >= lastMovementUpdate + Constant.COSMOS_MOVEMENT_TICK) // Updates cosmos jumps
             {
                 if (GameState.systems.Length > 0)
                 {
@@ -71,12 +71,12 @@ namespace Startron
                         if (GameState.cosmosPosX < GameState.systems[GameState.inSystem].x)
                         {
                             GameState.cosmosPosX++;
-                            GameState.shipDirection = 1;
+                            GameState.shipDirection = Constant.EAST;
                         }
                         else if (GameState.cosmosPosX > GameState.systems[GameState.inSystem].x)
                         {
                             GameState.cosmosPosX--;
-                            GameState.shipDirection = 3;
+                            GameState.shipDirection = Constant.WEST;
                         }
                     }
                     else
@@ -84,12 +84,12 @@ namespace Startron
                         if (GameState.cosmosPosY < GameState.systems[GameState.inSystem].y)
                         {
                             GameState.cosmosPosY++;
-                            GameState.shipDirection = 2;
+                            GameState.shipDirection = Constant.SOUTH;
                         }
                         else if (GameState.cosmosPosY > GameState.systems[GameState.inSystem].y)
                         {
                             GameState.cosmosPosY--;
-                            GameState.shipDirection = 0;
+                            GameState.shipDirection = Constant.NORTH;
                         }
                     }
                     // Arrival is exact equality, so travel must finish before the next jump or

@@ -11,15 +11,15 @@ namespace Startron
             {
                 if (input.bKey) // Bridge
                 {
-                    GameState.perspective = 4;
+                    GameState.perspective = Constant.PERS_BRIDGE;
                 }
                 if (input.cKey) // Cargo bay
                 {
-                    GameState.perspective = 2;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
                 }
                 if (input.vKey) // Pilot
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
             }
         }

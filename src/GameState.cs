@@ -33,16 +33,16 @@ namespace Startron
         public static int menuStarsX; // Location in cosmos of top left corner of screen
 
         // Game state
-        public static bool side = false;        // Player ship's side
+        public static bool side = Constant.NORTH_SIDE;        // Player ship's side
         /// <summary>
         /// Byte fields hold values cast from the Constant enums so they can be compared against
         /// those casts.
         /// </summary>
-        public static byte species = 0;     // Player ship's species
+        public static byte species = Constant.CATTO;     // Player ship's species
         public static byte mode = Constant.MODE_MENU;        // Mode: Menu, play, ...
-        public static byte perspective = 0; // Overview, bridge cabin view, 
-        public static byte location = 0;    // Cosmos, system, body
-        public static byte shipDirection = 0;            // Ship direction
+        public static byte perspective = Constant.PERS_OVERVIEW; // Overview, bridge cabin view, 
+        public static byte location = Constant.LOC_COSMOS;    // Cosmos, system, body
+        public static byte shipDirection = Constant.NORTH;            // Ship direction
         public static byte[] addons = new byte[Constant.ADDON_SIZE];                 // Ship addons (inventory, weapon, boosters, shield)
         /// <summary>
         /// 32 inventory slots, each holding a tile and an item byte.

@@ -35,8 +35,8 @@ namespace Startron
                     {
                         // Resets every position and index so a new game starts at system 0 in
                         // cluster view with nothing targeted.
-                        GameState.perspective = 0;
-                        GameState.location = 0;
+                        GameState.perspective = Constant.PERS_OVERVIEW;
+                        GameState.location = Constant.LOC_COSMOS;
                         GameState.cosmosPosX = 0;
                         GameState.cosmosPosY = 0;
                         GameState.systemPosX = 0;
@@ -46,7 +46,7 @@ namespace Startron
                         GameState.inSystem = 0;
                         GameState.inEntity = -1;
                         GameState.targetEntity = -1;
-                        GameState.mode = 2; // Game
+                        GameState.mode = Constant.MODE_GAME;
                     }
                     else
                     {
@@ -55,11 +55,11 @@ namespace Startron
                 }
                 if (input.escapeKey || input.qKey) // Exit to shell
                 {
-                    GameState.mode = 0;
+                    GameState.mode = Constant.MODE_EXIT;
                 }
             }
             long l = ProgramUtil.GetMillis();
-            if (l >= lastStarTime + 30)
+            if (l >= lastStarTime + Constant.MENU_STAR_SPEED)
             {
                 GameState.menuStarsX += 1;
                 lastStarTime = l;

@@ -13,7 +13,7 @@ namespace Startron
 
         public static void Process(Input input)
         {
-            if (GameState.perspective == 0)
+            if (GameState.perspective == Constant.PERS_OVERVIEW)
             {
                 if (input.upKey)
                 {
@@ -49,17 +49,17 @@ namespace Startron
                 }
                 if (input.oKey)
                 {
-                    GameState.location = 0;
+                    GameState.location = Constant.LOC_COSMOS;
                 }
                 // Landing needs bodyAvailable, which is set below only near a landable body type.
                 if (input.iKey && GameState.bodyAvailable)
                 {
-                    GameState.location = 2;
+                    GameState.location = Constant.LOC_BODY;
                 }
             }
 
             long l = ProgramUtil.GetMillis();
-            if (l >= lastMovementUpdate + 30) // Updates local player movement and entities
+            if (l >= lastMovementUpdate + Constant.SYSTEM_MOVEMENT_TICK) // Updates local player movement and entities
             {
                 if (GameState.systems[GameState.inSystem].entities.Length > 0)
                 {
@@ -89,7 +89,7 @@ namespace Startron
                         GameState.shipDirection = (byte)(((int)ProgramUtil.ATanFull(GameState.systemPosX - targetEntity.x, targetEntity.y - GameState.systemPosY) + 15) / 30);
                         // Landing range is a fixed 9 units each way, separate from the orbit size
                         // used for flying.
-                        if (GameState.systemPosX >= targetEntity.x - 9 && GameState.systemPosX <= targetEntity.x + 9 && GameState.systemPosY >= targetEntity.y - 9 && GameState.systemPosY <= targetEntity.y + 9)
+                        if (GameState.systemPosX >= targetEntity.x - Constant.IN_RANGE_DISTANCE && GameState.systemPosX <= targetEntity.x + Constant.IN_RANGE_DISTANCE && GameState.systemPosY >= targetEntity.y - Constant.IN_RANGE_DISTANCE && GameState.systemPosY <= targetEntity.y + Constant.IN_RANGE_DISTANCE)
                         {
                             byte b = targetEntity.type;
                             // Only these four body types have drawable surfaces in BodyRendering;
@@ -124,7 +124,7 @@ namespace Startron
                 }
                 lastMovementUpdate = l;
             }
-            if (l >= lastSystemUpdate + 1000) // Once per second - updates angles
+            if (l >= lastSystemUpdate + Constant.SYSTEM_PROCESS_TICK) // Once per second - updates angles
             {
                 foreach (Entity e in GameState.systems[GameState.inSystem].entities)
                 {
