@@ -51,7 +51,7 @@ namespace Startron
                         {
                             wrappedY -= GameState.screenHeight;
                         }
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', wrappedX, wrappedY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', wrappedX, wrappedY);
                     }
                 }
             }
@@ -78,30 +78,30 @@ namespace Startron
             switch (GameState.systems[GameState.inSystem].type)
             {
             case Constant.SYS_RED_SUN:
-                DrawApi.DrawCircle(12, 4, wrappedX - halfPlanetWidth, wrappedY, 20, '█', true);
+                DrawApi.DrawCircle(Colour.PINK, Colour.RED, wrappedX - halfPlanetWidth, wrappedY, Constant.RED_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_YELLOW_SUN:
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth, wrappedY, Constant.YELLOW_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BLUE_SUN:
-                DrawApi.DrawCircle(11, 1, wrappedX - halfPlanetWidth, wrappedY, 18, '█', true);
+                DrawApi.DrawCircle(Colour.TEAL, Colour.BLUE, wrappedX - halfPlanetWidth, wrappedY, Constant.BLUE_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_WHITE_SUN:
-                DrawApi.DrawCircle(15, 7, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
+                DrawApi.DrawCircle(Colour.WHITE, Colour.LIGHT_GREY, wrappedX - halfPlanetWidth, wrappedY, Constant.WHITE_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BROWN_SUN:
-                DrawApi.DrawCircle(6, 4, wrappedX - halfPlanetWidth, wrappedY, 6, '█', true);
+                DrawApi.DrawCircle(Colour.GOLD, Colour.RED, wrappedX - halfPlanetWidth, wrappedY, Constant.BROWN_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BINARY:
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth-10, wrappedY-5, 10, '█', true);
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth+10, wrappedY+5, 10, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth-10, wrappedY-5, Constant.BINARY_SUN_RADIUS, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth+10, wrappedY+5, Constant.BINARY_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_NEUTRON:
-                DrawApi.DrawCircle(15, 11, wrappedX - halfPlanetWidth, wrappedY, 3, '█', true);
+                DrawApi.DrawCircle(Colour.WHITE, Colour.TEAL, wrappedX - halfPlanetWidth, wrappedY, Constant.NEUTRON_STAR_RADIUS, '█', true);
                 break;
             case Constant.SYS_BLACK_HOLE:
-                DrawApi.DrawCircle(8, 8, wrappedX - halfPlanetWidth, wrappedY, 10, '≡', true);
-                DrawApi.DrawCircle(0, 0, wrappedX - halfPlanetWidth, wrappedY, 9, '█', true);
+                DrawApi.DrawCircle(Colour.DARK_GREY, Colour.DARK_GREY, wrappedX - halfPlanetWidth, wrappedY, Constant.BLACK_HOLE_RADIUS, '≡', true);
+                DrawApi.DrawCircle(Colour.BLACK, Colour.BLACK, wrappedX - halfPlanetWidth, wrappedY, Constant.BLACK_HOLE_RADIUS - 1, '█', true);
                 break;
             case Constant.SYS_WORM_HOLE:
                 DrawApi.DrawWormHole(wrappedX - halfPlanetWidth, wrappedY, 20, 2, 0.1f * (GameState.inSystem%10));
@@ -202,17 +202,17 @@ namespace Startron
         private static void DrawEntities()
         {
             // The ship stays centred; the four edge marks show the screen axes through it.
-            DrawApi.DrawCharacter((short)15, DrawApi.GetArrow4(GameState.shipDirection), GameState.midScreenX, GameState.midScreenY);
-            DrawApi.DrawCharacter((short)15, '├', 0, GameState.midScreenY);
-            DrawApi.DrawCharacter((short)15, '┤', (GameState.screenWidth - 1), GameState.midScreenY);
-            DrawApi.DrawCharacter((short)15, '┬', GameState.midScreenX, 0);
-            DrawApi.DrawCharacter((short)15, '┴', GameState.midScreenX, GameState.screenHeight - 1);
+            DrawApi.DrawCharacter(Colour.WHITE, DrawApi.GetArrow4(GameState.shipDirection), GameState.midScreenX, GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, '├', 0, GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, '┤', (GameState.screenWidth - 1), GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, '┬', GameState.midScreenX, 0);
+            DrawApi.DrawCharacter(Colour.WHITE, '┴', GameState.midScreenX, GameState.screenHeight - 1);
         }
 
         private static void DrawUi()
         {
             DrawApi.DrawText(GameState.systems[GameState.inSystem].entities[GameState.inEntity].name, 0, 0);
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             // Mine and zoom hints are hidden while mining, matching the locked controls.
             if (GameState.mineTick == 0)
             {
@@ -224,7 +224,7 @@ namespace Startron
             }
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
-            DrawApi.DrawButton(Text.GetTileName(GameState.overTile), 1, 18, GameState.screenHeight - 3);
+            DrawApi.DrawButton(Text.GetTileName(GameState.overTile), Colour.BLUE, 18, GameState.screenHeight - 3);
         }
     }
 }

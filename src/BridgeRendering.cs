@@ -60,7 +60,7 @@ namespace Startron
                         {
                             wrappedY -= GameState.screenHeight;
                         }
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? (short)15 : stars[x, y] == 2 ? (short)7 : (short)8, (short)0, '.', wrappedX, wrappedY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', wrappedX, wrappedY);
                     }
                 }
             }
@@ -87,30 +87,30 @@ namespace Startron
             switch (GameState.systems[GameState.inSystem].type)
             {
             case Constant.SYS_RED_SUN:
-                DrawApi.DrawCircle(12, 4, wrappedX - halfPlanetWidth, wrappedY, 20, '█', true);
+                DrawApi.DrawCircle(Colour.PINK, Colour.RED, wrappedX - halfPlanetWidth, wrappedY, Constant.RED_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_YELLOW_SUN:
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth, wrappedY, Constant.YELLOW_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BLUE_SUN:
-                DrawApi.DrawCircle(11, 1, wrappedX - halfPlanetWidth, wrappedY, 18, '█', true);
+                DrawApi.DrawCircle(Colour.TEAL, Colour.BLUE, wrappedX - halfPlanetWidth, wrappedY, Constant.BLUE_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_WHITE_SUN:
-                DrawApi.DrawCircle(15, 7, wrappedX - halfPlanetWidth, wrappedY, 10, '█', true);
+                DrawApi.DrawCircle(Colour.WHITE, Colour.LIGHT_GREY, wrappedX - halfPlanetWidth, wrappedY, Constant.WHITE_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BROWN_SUN:
-                DrawApi.DrawCircle(6, 4, wrappedX - halfPlanetWidth, wrappedY, 6, '█', true);
+                DrawApi.DrawCircle(Colour.GOLD, Colour.RED, wrappedX - halfPlanetWidth, wrappedY, Constant.BROWN_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_BINARY:
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth-10, wrappedY-5, 10, '█', true);
-                DrawApi.DrawCircle(14, 6, wrappedX - halfPlanetWidth+10, wrappedY+5, 10, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth-10, wrappedY-5, Constant.BINARY_SUN_RADIUS, '█', true);
+                DrawApi.DrawCircle(Colour.BEIGE, Colour.GOLD, wrappedX - halfPlanetWidth+10, wrappedY+5, Constant.BINARY_SUN_RADIUS, '█', true);
                 break;
             case Constant.SYS_NEUTRON:
-                DrawApi.DrawCircle(15, 11, wrappedX - halfPlanetWidth, wrappedY, 3, '█', true);
+                DrawApi.DrawCircle(Colour.WHITE, Colour.TEAL, wrappedX - halfPlanetWidth, wrappedY, Constant.NEUTRON_STAR_RADIUS, '█', true);
                 break;
             case Constant.SYS_BLACK_HOLE:
-                DrawApi.DrawCircle(8, 8, wrappedX - halfPlanetWidth, wrappedY, 10, '≡', true);
-                DrawApi.DrawCircle(0, 0, wrappedX - halfPlanetWidth, wrappedY, 9, '█', true);
+                DrawApi.DrawCircle(Colour.DARK_GREY, Colour.DARK_GREY, wrappedX - halfPlanetWidth, wrappedY, Constant.BLACK_HOLE_RADIUS, '≡', true);
+                DrawApi.DrawCircle(Colour.BLACK, Colour.BLACK, wrappedX - halfPlanetWidth, wrappedY, Constant.BLACK_HOLE_RADIUS - 1, '█', true);
                 break;
             case Constant.SYS_WORM_HOLE:
                 DrawApi.DrawWormHole(wrappedX - halfPlanetWidth, wrappedY, 20, 2, 0.1f * (GameState.inSystem%10));
@@ -138,21 +138,21 @@ namespace Startron
             DrawApi.DrawScene(GameState.bridgeScene);
             DrawApi.DrawCatto(9, 45, catto1);
             DrawApi.DrawCatto(103, 40, catto2);
-            DrawApi.DrawBox(6, GameState.midScreenX - 30, GameState.midScreenY + 5, GameState.midScreenX + 30, GameState.midScreenY + 25);
+            DrawApi.DrawBox(Colour.GOLD, GameState.midScreenX - 30, GameState.midScreenY + 5, GameState.midScreenX + 30, GameState.midScreenY + 25);
             DrawApi.DrawText(Text.GetText("bridge"), GameState.midScreenX - 29, GameState.midScreenY + 6);
             DrawApi.DrawText(Text.GetText("crew"), GameState.midScreenX - 27, GameState.midScreenY + 8);
             DrawApi.DrawText("A catto", GameState.midScreenX - 26, GameState.midScreenY + 9);
             DrawApi.DrawText("Another catto", GameState.midScreenX - 26, GameState.midScreenY + 10);
             DrawApi.DrawText("Other stuff:", GameState.midScreenX + 2, GameState.midScreenY + 8);
-            DrawApi.DrawLine(15, GameState.midScreenX, GameState.midScreenY+5, GameState.midScreenX, GameState.midScreenY+23);
+            DrawApi.DrawLine(Colour.WHITE, GameState.midScreenX, GameState.midScreenY+5, GameState.midScreenX, GameState.midScreenY+23);
         }
 
         private static void DrawUi()
         {
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
-            DrawApi.DrawBox(6, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 6, 1);
             DrawApi.DrawText(Text.GetText("cargoBay"), GameState.screenWidth - 15, GameState.screenHeight - 4, 0);
             DrawApi.DrawText(Text.GetText("engineering"), GameState.screenWidth - 15, GameState.screenHeight - 2, 0);

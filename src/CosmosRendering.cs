@@ -47,7 +47,7 @@ namespace Startron
 
                         // Star cells get a zero background, so whatever background the cell had
                         // before is cleared.
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, '.', sx, sy);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', sx, sy);
                     }
                 }
             }
@@ -81,12 +81,12 @@ namespace Startron
                 if (systemInd == GameState.inSystem)
                 {
                     if (x != GameState.midScreenX || y != GameState.midScreenY)
-                        DrawApi.DrawLine(10, GameState.midScreenX, GameState.midScreenY, x, y);
+                        DrawApi.DrawLine(Colour.MINT, GameState.midScreenX, GameState.midScreenY, x, y);
                 }
 
                 // An unknown type leaves character as the default '\0' and no exception is thrown.
-                Constant.SYSTEM_CHARACTERS.TryGetValue((short)system.type, out char character);
-                DrawApi.DrawCharacter(Colour.WHITE, 0, character, x, y);
+                Constant.SYSTEM_CHARACTERS.TryGetValue(system.type, out char character);
+                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, character, x, y);
 
                 if (systemInd == GameState.inSystem)
                 {
@@ -96,19 +96,19 @@ namespace Startron
                 // one system fills two directions the later check wins.
                 if (systemInd == GameState.systems[GameState.inSystem].n)
                 {
-                    DrawApi.DrawCharacter(10, '↑', x + 1, y + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '↑', x + 1, y + 1);
                 }
                 if (systemInd == GameState.systems[GameState.inSystem].s)
                 {
-                    DrawApi.DrawCharacter(10, '↓', x + 1, y + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '↓', x + 1, y + 1);
                 }
                 if (systemInd == GameState.systems[GameState.inSystem].e)
                 {
-                    DrawApi.DrawCharacter(10, '→', x + 1, y + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '→', x + 1, y + 1);
                 }
                 if (systemInd == GameState.systems[GameState.inSystem].w)
                 {
-                    DrawApi.DrawCharacter(10, '←', x + 1, y + 1);
+                    DrawApi.DrawCharacter(Colour.MINT, '←', x + 1, y + 1);
                 }
             }
         }
@@ -173,11 +173,11 @@ namespace Startron
 
             // The box width follows the name length, so the glyph, the space and the right-aligned
             // name fit inside with a margin.
-            DrawApi.DrawBox(1, GameState.screenWidth - system.name.Length - 7, 1, GameState.screenWidth - 1, 4);
-            Constant.SYSTEM_CHARACTERS.TryGetValue((short)system.type, out char character);
+            DrawApi.DrawBox(Colour.BLUE, GameState.screenWidth - system.name.Length - 7, 1, GameState.screenWidth - 1, 4);
+            Constant.SYSTEM_CHARACTERS.TryGetValue(system.type, out char character);
             DrawApi.DrawRightText(character.ToString() + " " + system.name, GameState.screenWidth - 4, 2);
 
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
 
             if (GameState.systemAvailable)
             {
@@ -187,7 +187,7 @@ namespace Startron
             }
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
-            DrawApi.DrawButton(Text.GetText("pan"), 1, 18, GameState.screenHeight - 3);
+            DrawApi.DrawButton(Text.GetText("pan"), Colour.BLUE, 18, GameState.screenHeight - 3);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Startron
                 {
                     screen[x, y].Character = Constant.SPACE;
                     screen[x, y].FrontColour = Colour.WHITE;
-                    screen[x, y].BackColour = 0;
+                    screen[x, y].BackColour = Colour.BLACK;
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace Startron
             // 4 without being redrawn.
             if (xStart + highlightIndex >= 0 && xStart + highlightIndex < screenWidth && yStart >= 0 && yStart < screenHeight)
             {
-                screen[xStart + highlightIndex, yStart].FrontColour = 4;
+                screen[xStart + highlightIndex, yStart].FrontColour = Constant.HIGHLIGHT;
             }
         }
 
@@ -450,15 +450,15 @@ namespace Startron
 
                     if (r < lowerSize)
                     {
-                        colour = 15;
+                        colour = Colour.WHITE;
                     }
                     else if (r < higherSize)
                     {
-                        colour = 5;
+                        colour = Colour.PURPLE;
                     }
                     else
                     {
-                        colour = 1;
+                        colour = Colour.BLUE;
                     }
 
                     for (int angle = angleOffSet; angle < 360 + angleOffSet; angle += radius + i)
@@ -490,15 +490,15 @@ namespace Startron
 
                 if (r < lowerSize)
                 {
-                    colour = 1;
+                    colour = Colour.BLUE;
                 }
                 else if (r < higherSize)
                 {
-                    colour = 4;
+                    colour = Colour.RED;
                 }
                 else
                 {
-                    colour = 5;
+                    colour = Colour.PURPLE;
                 }
 
                 // The step radius + 1 - r shrinks as r grows, so outer rings are denser; r never
@@ -533,17 +533,17 @@ namespace Startron
                 if (r < lowerSize)
                 {
                     character = '░';
-                    colour = 1;
+                    colour = Colour.BLUE;
                 }
                 else if (r < higherSize)
                 {
                     character = '▒';
-                    colour = 4;
+                    colour = Colour.RED;
                 }
                 else
                 {
                     character = '▓';
-                    colour = 5;
+                    colour = Colour.PURPLE;
                 }
 
                 // The outermost one or two rings switch to '≡' to mark the rim.
@@ -576,7 +576,7 @@ namespace Startron
                     {
                         if (charInd < screenWidth && chars[charInd] != '₧')
                         {
-                            DrawCharacter(Colour.WHITE, 0, chars[charInd], charInd, yInd);
+                            DrawCharacter(Colour.WHITE, Colour.BLACK, chars[charInd], charInd, yInd);
                         }
                     }
                     yInd++;
@@ -596,49 +596,49 @@ namespace Startron
                     DrawCharacter(lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, '█', x, y);
                     break;
                 case 2:
-                    DrawCharacter(Colour.DARK_GREY, lit ? (short)4 : (short)6, '▓', x, y);
+                    DrawCharacter(Colour.DARK_GREY, lit ? Colour.RED : Colour.GOLD, '▓', x, y);
                     break;
                 case 3:
-                    DrawCharacter(lit ? (short)10 : (short)2, lit ? (short)4 : (short)6, '▓', x, y);
+                    DrawCharacter(lit ? Colour.MINT : Colour.GREEN, lit ? Colour.RED : Colour.GOLD, '▓', x, y);
                     break;
                 case 4:
-                    DrawCharacter(lit ? (short)10 : (short)2, lit ? (short)4 : (short)6, '♣', x, y);
+                    DrawCharacter(lit ? Colour.MINT : Colour.GREEN, lit ? Colour.RED : Colour.GOLD, '♣', x, y);
                     break;
                 case 5:
                     DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '♦', x, y);
                     break;
                 case 6:
-                    DrawCharacter(5, Colour.DARK_GREY, '░', x, y);
+                    DrawCharacter(Colour.PURPLE, Colour.DARK_GREY, '░', x, y);
                     break;
                 case 7:
-                    DrawCharacter(0, Colour.DARK_GREY, '■', x, y);
+                    DrawCharacter(Colour.BLACK, Colour.DARK_GREY, '■', x, y);
                     break;
                 case 8:
                     DrawCharacter(Colour.LIGHT_GREY, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 9:
-                    DrawCharacter(6, Colour.DARK_GREY, '▓', x, y);
+                    DrawCharacter(Colour.GOLD, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 10:
-                    DrawCharacter(10, Colour.DARK_GREY, '▒', x, y);
+                    DrawCharacter(Colour.MINT, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 11:
-                    DrawCharacter(11, Colour.DARK_GREY, '▓', x, y);
+                    DrawCharacter(Colour.TEAL, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 12:
-                    DrawCharacter(6, Colour.DARK_GREY, '█', x, y);
+                    DrawCharacter(Colour.GOLD, Colour.DARK_GREY, '█', x, y);
                     break;
                 case 13:
-                    DrawCharacter(2, Colour.DARK_GREY, '░', x, y);
+                    DrawCharacter(Colour.GREEN, Colour.DARK_GREY, '░', x, y);
                     break;
                 case 14:
-                    DrawCharacter(4, Colour.DARK_GREY, '■', x, y);
+                    DrawCharacter(Colour.RED, Colour.DARK_GREY, '■', x, y);
                     break;
                 case 15:
-                    DrawCharacter(0, Colour.DARK_GREY, '▒', x, y);
+                    DrawCharacter(Colour.BLACK, Colour.DARK_GREY, '▒', x, y);
                     break;
                 case 16:
-                    DrawCharacter(13, Colour.DARK_GREY, '▓', x, y);
+                    DrawCharacter(Colour.MAGENTA, Colour.DARK_GREY, '▓', x, y);
                     break;
                 case 17:
                     DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '░', x, y);
@@ -647,16 +647,16 @@ namespace Startron
                     DrawCharacter(Colour.WHITE, Colour.DARK_GREY, '█', x, y);
                     break;
                 case 19:
-                    DrawCharacter(0, Colour.DARK_GREY, '¶', x, y);
+                    DrawCharacter(Colour.BLACK, Colour.DARK_GREY, '¶', x, y);
                     break;
                 case 20:
-                    DrawCharacter(1, Colour.DARK_GREY, '◙', x, y);
+                    DrawCharacter(Colour.BLUE, Colour.DARK_GREY, '◙', x, y);
                     break;
                 case 21:
-                    DrawCharacter(lit ? Colour.WHITE : Colour.LIGHT_GREY, lit ? (short)4 : (short)6, '⌂', x, y);
+                    DrawCharacter(lit ? Colour.WHITE : Colour.LIGHT_GREY, lit ? Colour.RED : Colour.GOLD, '⌂', x, y);
                     break;
                 case 22:
-                    DrawCharacter(lit ? Colour.DARK_GREY : (short)0, lit ? (short)4 : (short)6, '╫', x, y);
+                    DrawCharacter(lit ? Colour.DARK_GREY : Colour.BLACK, lit ? Colour.RED : Colour.GOLD, '╫', x, y);
                     break;
                 case 23:
                     DrawCharacter(lit ? Colour.WHITE : Colour.LIGHT_GREY, lit ? Colour.LIGHT_GREY : Colour.DARK_GREY, '◘', x, y);

@@ -151,7 +151,7 @@ namespace Startron
 
             // Drawn last so the note in the top right corner stays visible above any view.
             if (GameState.playMusic)
-                DrawApi.DrawCharacter(15, 0, '♫', GameState.screenWidth - 1, 0);
+                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, '♫', GameState.screenWidth - 1, 0);
         }
 
         // Private functions

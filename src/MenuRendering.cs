@@ -74,18 +74,18 @@ namespace Startron
                         switch (stars[x, y])
                         {
                             case 1:
-                                DrawApi.DrawCharacter(Colour.WHITE, 0, '.', (int)sx, (int)sy);
+                                DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, '.', (int)sx, (int)sy);
                                 break;
                             case 2:
-                                DrawApi.DrawCharacter(Colour.LIGHT_GREY, 0, '.', (int)sx, (int)sy);
+                                DrawApi.DrawCharacter(Colour.LIGHT_GREY, Colour.BLACK, '.', (int)sx, (int)sy);
                                 break;
                             case 3:
                                 // Shade 3 and colour-5 stars ignore sx and sy, so they stay fixed
                                 // while the others drift.
-                                DrawApi.DrawCharacter(Colour.DARK_GREY, 0, '.', x, y);
+                                DrawApi.DrawCharacter(Colour.DARK_GREY, Colour.BLACK, '.', x, y);
                                 break;
                             case 4:
-                                DrawApi.DrawCharacter(5, 0, '.', x, y);
+                                DrawApi.DrawCharacter(Colour.PURPLE, Colour.BLACK, '.', x, y);
                                 break;
                         }
                     }
@@ -95,26 +95,26 @@ namespace Startron
 
         private static void DrawMenu()
         {
-            DrawApi.DrawButton(Text.GetText("title"), 9, GameState.screenWidth - 17, 1, 3);
+            DrawApi.DrawButton(Text.GetText("title"), Colour.CYAN, GameState.screenWidth - 17, 1, 3);
 
             DrawApi.DrawText(Text.GetText("credits1"), 0, GameState.screenHeight - 1);
             DrawApi.DrawRightText(Text.GetText("credits2"), GameState.screenWidth - 1, GameState.screenHeight - 1);
 
-            DrawApi.DrawButton(Text.GetText("generate"), 6, 1, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("generate"), Colour.GOLD, 1, GameState.screenHeight - 10, 4, 0);
             // Colour 8 greys out Play while no cosmos exists.
-            DrawApi.DrawButton(Text.GetText("play"), GameState.cosmosExists ? (short)6 : (short)8, GameState.midScreenX - 5, GameState.screenHeight - 10, 4, 0);
-            DrawApi.DrawButton(Text.GetText("quit"), 12, GameState.screenWidth - 15, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("play"), GameState.cosmosExists ? Colour.GOLD : Colour.DARK_GREY, GameState.midScreenX - 5, GameState.screenHeight - 10, 4, 0);
+            DrawApi.DrawButton(Text.GetText("quit"), Colour.PINK, GameState.screenWidth - 15, GameState.screenHeight - 10, 4, 0);
 
             if (GameState.cosmosError)
             {
-                DrawApi.DrawButton(Text.GetText("missingFile"), 4, GameState.midScreenX - 16, GameState.screenHeight - 20, 4);
+                DrawApi.DrawButton(Text.GetText("missingFile"), Colour.RED, GameState.midScreenX - 16, GameState.screenHeight - 20, 4);
             }
 
             // Shown only while the generation task reports Running; a queued or finished task
             // hides it.
             if (GameUtil.generationThread.Status == TaskStatus.Running)
             {
-                DrawApi.DrawButton(Text.GetText("generating"), 1, 1, 1, 4);
+                DrawApi.DrawButton(Text.GetText("generating"), Colour.BLUE, 1, 1, 4);
             }
         }
     }

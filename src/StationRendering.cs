@@ -58,7 +58,7 @@ namespace Startron {
                         // Brightness 1 draws white, 2 light grey and any other non-zero value dark
                         // grey.
                         DrawApi.DrawCharacter(
-                            (short) ((stars[x, y] == 1) ? Colour.WHITE : ((stars[x, y] == 2) ? Colour.LIGHT_GREY : Colour.DARK_GREY)),
+                            (stars[x, y] == 1) ? Colour.WHITE : ((stars[x, y] == 2) ? Colour.LIGHT_GREY : Colour.DARK_GREY),
                             Colour.BLACK,
                             '.',
                             gridX, 
@@ -136,16 +136,16 @@ namespace Startron {
 
             // The scene is drawn after the sky and centre body so the station frame covers them.
             DrawApi.DrawScene(GameState.stationScene);
-            DrawApi.DrawBox(1, GameState.midScreenX - 20, GameState.midScreenY - 10, GameState.midScreenX + 20, GameState.midScreenY + 10);
+            DrawApi.DrawBox(Colour.BLUE, GameState.midScreenX - 20, GameState.midScreenY - 10, GameState.midScreenX + 20, GameState.midScreenY + 10);
             DrawApi.DrawText(entity.name, GameState.midScreenX - 19, GameState.midScreenY - 9);
         }
 
         private static void DrawUi() {
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
-            DrawApi.DrawBox(6, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, GameState.screenWidth - 16, GameState.screenHeight - 9, GameState.screenWidth, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("bridge"), GameState.screenWidth - 15, GameState.screenHeight - 8, 0);
             DrawApi.DrawText(Text.GetText("overview"), GameState.screenWidth - 15, GameState.screenHeight - 6, 1);
             DrawApi.DrawText(Text.GetText("cargoBay"), GameState.screenWidth - 15, GameState.screenHeight - 4, 0);

@@ -45,7 +45,7 @@ namespace Startron {
                         }
 
                         DrawApi.DrawCharacter(
-                            (short) ((stars[x, y] == 1) ? Colour.WHITE : ((stars[x, y] == 2) ? Colour.LIGHT_GREY : Colour.DARK_GREY)),
+                            (stars[x, y] == 1) ? Colour.WHITE : ((stars[x, y] == 2) ? Colour.LIGHT_GREY : Colour.DARK_GREY),
                             Colour.BLACK,
                             '.',
                             gridX, 
@@ -180,7 +180,7 @@ namespace Startron {
                 }
                 // Each entry takes two rows, so the box height is twice the entity count plus room
                 // for its borders.
-                DrawApi.DrawBox(6, GameState.screenWidth - 7 - maxLength, 1, GameState.screenWidth - 1, system.entities.Length * 2 + 2);
+                DrawApi.DrawBox(Colour.GOLD, GameState.screenWidth - 7 - maxLength, 1, GameState.screenWidth - 1, system.entities.Length * 2 + 2);
                 for (int i = 0; i < system.entities.Length; ++i) {
                     Entity entity = system.entities[i];
                     ENTITY_CHARACTERS.TryGetValue(entity.type, out char character);
@@ -208,7 +208,7 @@ namespace Startron {
                     DrawApi.DrawText(system.name + " " + Text.GetText("system"), 0, 0);
                     break;
             }
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
             // The zoom-in option is only shown when a body is in range to enter.
             if (GameState.bodyAvailable) {
                 DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, 5);
@@ -217,7 +217,7 @@ namespace Startron {
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
             DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
 
-            DrawApi.DrawBox(1, 18, GameState.screenHeight - 4, 34, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.BLUE, 18, GameState.screenHeight - 4, 34, GameState.screenHeight);
             DrawApi.DrawText(Text.GetText("select"), 19, GameState.screenHeight - 3);
             DrawApi.DrawText(Text.GetText("goToEntity"), 19, GameState.screenHeight - 2, 0);
         }
