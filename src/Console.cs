@@ -129,12 +129,12 @@ namespace Startron
                 short x = (short) (i % screenWidth);
                 short y = (short) (i / screenWidth);
 
-                short character  = (short) (screen[x, y].FrontColour);
+                short foreground  = screen[x, y].FrontColour;
                 // Console attributes keep the foreground in the low four bits and the background
                 // in the next four, so colours must stay within 0 to 15.
                 short background  = (short) (screen[x, y].BackColour << 4);
 
-                bufferedChars[i].Attributes = (short) (character | background);
+                bufferedChars[i].Attributes = (short) (foreground | background);
                 bufferedChars[i].Char.UnicodeChar = screen[x, y].Character;
             }
 
