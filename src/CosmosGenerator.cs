@@ -201,7 +201,7 @@ namespace Startron
             int majorIndex = 0;
 
             // Generate a number of entities
-            int numEntities = random.Next(12);
+            int numEntities = random.Next(Constant.MAX_ENTITIES);
             system.entities = new Entity[numEntities];
             for (int i = 0; i < numEntities; i++)
             {
@@ -210,58 +210,58 @@ namespace Startron
                 byte type;
                 int distance;
 
-                // Roll out of 100: 20% rock belt, 20% debris, 20% small moon, 20% moon, 16%
-                // planet, 2% vessel, 2% station.
+                // Roll out of 100: 20% rock belt, 20% debris, 20% moon, 20% planet, 16% gas
+                // giant, 2% vessel, 2% station.
                 int typeRoll = random.Next(100);
-                if (typeRoll < 20)
+                if (typeRoll < Constant.RANDOM_ENTITY_ROCKS)
                 {
                     name = Text.GetText("rocks");
                     type = Constant.ENT_ROCKS;
-                    distance = random.Next(40, 120);
+                    distance = random.Next(Constant.MIN_ROCKS_DISTANCE, Constant.MAX_ROCKS_DISTANCE);
                 }
-                else if (typeRoll < 40)
+                else if (typeRoll < Constant.RANDOM_ENTITY_MATERIAL)
                 {
                     name = Text.GetText("material");
                     type = Constant.ENT_MATERIAL;
-                    distance = random.Next(40, 200);
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
-                else if (typeRoll < 60)
+                else if (typeRoll < Constant.RANDOM_ENTITY_MOON)
                 {
-                    // Small moons are numbered on their own; moons and planets share the major
+                    // Moons are numbered on their own; planets and gas giants share the major
                     // count, so the numbers run across both types.
                     minorIndex++;
 
                     name = system.name + " " + Text.GetText("minor") + " " + minorIndex;
                     type = Constant.ENT_MOON;
-                    distance = random.Next(30, 160);
+                    distance = random.Next(Constant.MIN_MOON_DISTANCE, Constant.MAX_MOON_DISTANCE);
                 }
-                else if (typeRoll < 80)
+                else if (typeRoll < Constant.RANDOM_ENTITY_PLANET)
                 {
                     majorIndex++;
 
                     name = system.name + " " + majorIndex;
                     type = Constant.ENT_PLANET;
-                    distance = random.Next(40, 180);
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (typeRoll < 96)
+                else if (typeRoll < Constant.RANDOM_ENTITY_GAS_GIANT)
                 {
                     majorIndex++;
 
                     name = system.name + " " + majorIndex;
                     type = Constant.ENT_GAS_GIANT;
-                    distance = random.Next(40, 180);
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
-                else if (typeRoll < 98)
+                else if (typeRoll < Constant.RANDOM_ENTITY_SHIP)
                 {
                     name = GenerateVesselName();
                     type = Constant.ENT_SHIP;
-                    distance = random.Next(40, 200);
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
                 else
                 {
                     name = GenerateStationName(system);
                     type = Constant.ENT_STATION;
-                    distance = random.Next(80, 220);
+                    distance = random.Next(Constant.MIN_STATION_DISTANCE, Constant.MAX_STATION_DISTANCE);
                 }
 
                 // Decide radial position
@@ -346,7 +346,7 @@ namespace Startron
         private static void GenerateRocksMap(Entity entity)
         {
             // SETTINGS
-            int numTypes = 2;
+            int numTypes = Constant.ROCKS_MINERAL_COUNT;
 
             // Pick block types
             byte[] types = new byte[numTypes];
@@ -357,8 +357,8 @@ namespace Startron
             }
 
             // Create random blurb fractals
-            int numBlurbs = 8;  // Per type
-            int blurbLength = 10;
+            int numBlurbs = Constant.ROCKS_MINERAL_ABUNDANCE;  // Per type
+            int blurbLength = Constant.ROCKS_MINERAL_ITERATIONS;
             foreach (byte type in types)
             {
                 for (int i = 0; i < numBlurbs; i++)
@@ -429,7 +429,7 @@ namespace Startron
             entity.map[centerX, centerY] = Constant.TIL_ROCK;
 
             // Pick block types
-            int numTypes = 4;
+            int numTypes = Constant.MOON_MINERAL_COUNT;
             byte[] types = new byte[numTypes];
             for (int i = 0; i < numTypes; i++)
             {
@@ -437,8 +437,8 @@ namespace Startron
             }
 
             // Create random blurb fractals inside the body
-            int numBlurbs = 5;  // Per type
-            int blurbLength = 20;
+            int numBlurbs = Constant.MOON_MINERAL_ABUNDANCE;  // Per type
+            int blurbLength = Constant.MOON_MINERAL_ITERATIONS;
             foreach (byte type in types)
             {
                 for (int i = 0; i < numBlurbs; i++)
@@ -503,7 +503,7 @@ namespace Startron
             entity.map[centerX, centerY] = Constant.TIL_SOIL;
 
             // Pick block types
-            int numTypes = 8;
+            int numTypes = Constant.PLANET_MINERAL_COUNT;
             byte[] types = new byte[numTypes];
             for (int i = 0; i < numTypes; i++)
             {
@@ -511,8 +511,8 @@ namespace Startron
             }
 
             // Create random blurb fractals inside the body
-            int numBlurbs = 5;  // Per type
-            int blurbLength = 30;
+            int numBlurbs = Constant.PLANET_MINERAL_ABUNDANCE;  // Per type
+            int blurbLength = Constant.PLANET_MINERAL_ITERATIONS;
             foreach (byte type in types)
             {
                 for (int i = 0; i < numBlurbs; i++)
