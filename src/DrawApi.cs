@@ -103,7 +103,7 @@ namespace Startron
             {
                 // '₧' acts as a transparent character: its cell is skipped but still counted, so
                 // the characters after it stay in their columns.
-                if (xStart + charInd < screenWidth && chars[charInd] != '₧')
+                if (xStart + charInd < screenWidth && chars[charInd] != Constant.TRANSPARENT_CHARACTER)
                 {
                     DrawCharacter(Colour.WHITE, chars[charInd], xStart + charInd, yStart);
                 }
@@ -130,7 +130,7 @@ namespace Startron
 
             for (int charInd = 0; charInd < chars.Length; charInd++)
             {
-                if (xStart + charInd < screenWidth && chars[charInd] != '₧')
+                if (xStart + charInd < screenWidth && chars[charInd] != Constant.TRANSPARENT_CHARACTER)
                 {
                     DrawCharacter(Colour.WHITE, chars[charInd], xStart + charInd, yStart);
                 }
@@ -574,7 +574,7 @@ namespace Startron
                     char[] chars = row.ToCharArray();
                     for (int charInd = 0; charInd < chars.Length; charInd++)
                     {
-                        if (charInd < screenWidth && chars[charInd] != '₧')
+                        if (charInd < screenWidth && chars[charInd] != Constant.TRANSPARENT_CHARACTER)
                         {
                             DrawCharacter(Colour.WHITE, Colour.BLACK, chars[charInd], charInd, yInd);
                         }

@@ -32,7 +32,7 @@ namespace Startron {
             // Converts radians to degrees and shifts by 180, so the result lies in 0 to 360.
             // Arguments are passed to Atan2 in (adjacent, opposite) order, which determines where
             // zero falls.
-            return (180 + (Math.Atan2(adjacent, opposite) / 0.017453292519943295));
+            return (180 + (Math.Atan2(adjacent, opposite) / Constant.RAD_VALD));
         }
     }
 }
