@@ -125,26 +125,26 @@ namespace Startron
             switch (inEntity.type)
             {
             case Constant.ENT_ROCKS:
-                width = 64;
-                height = 32;
+                width = Constant.MAP_ROCKS_WIDTH;
+                height = Constant.MAP_ROCKS_HEIGHT;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
             case Constant.ENT_MOON:
-                width = 128;
-                height = 32;
+                width = Constant.MAP_MOON_WIDTH;
+                height = Constant.MAP_MOON_HEIGHT;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
             case Constant.ENT_PLANET:
-                width = 256;
-                height = 64;
+                width = Constant.MAP_PLANET_WIDTH;
+                height = Constant.MAP_PLANET_HEIGHT;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;
             case Constant.ENT_STATION:
-                width = 32;
-                height = 16;
+                width = Constant.MAP_STATION_WIDTH;
+                height = Constant.MAP_STATION_HEIGHT;
                 halfBodyWidth = width / 2;
                 halfBodyHeight = height / 2;
                 break;

@@ -102,23 +102,23 @@ namespace Startron
             switch (type)
             {
                 case Constant.ENT_ROCKS:
-                    width = 64;
-                    height = 32;
+                    width = Constant.MAP_ROCKS_WIDTH;
+                    height = Constant.MAP_ROCKS_HEIGHT;
                     map = new byte[width, height];
                     break;
                 case Constant.ENT_MOON:
-                    width = 128;
-                    height = 32;
+                    width = Constant.MAP_MOON_WIDTH;
+                    height = Constant.MAP_MOON_HEIGHT;
                     map = new byte[width, height];
                     break;
                 case Constant.ENT_PLANET:
-                    width = 256;
-                    height = 64;
+                    width = Constant.MAP_PLANET_WIDTH;
+                    height = Constant.MAP_PLANET_HEIGHT;
                     map = new byte[width, height];
                     break;
                 case Constant.ENT_STATION:
-                    width = 32;
-                    height = 16;
+                    width = Constant.MAP_STATION_WIDTH;
+                    height = Constant.MAP_STATION_HEIGHT;
                     map = new byte[width, height];
                     break;
             }
