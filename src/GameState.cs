@@ -35,8 +35,7 @@ namespace Startron
         // Game state
         public static bool side = Constant.NORTH_SIDE;        // Player ship's side
         /// <summary>
-        /// Byte fields hold values cast from the Constant enums so they can be compared against
-        /// those casts.
+        /// Byte fields hold Constant values and are compared against them.
         /// </summary>
         public static byte species = Constant.CATTO;     // Player ship's species
         public static byte mode = Constant.MODE_MENU;        // Mode: Menu, play, ...

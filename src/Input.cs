@@ -33,7 +33,7 @@ namespace Startron
         // Methods
         public void Update(byte mode)
         {
-            // The mode is passed by value once, so it never becomes QUIT here and this loop runs
+            // The mode is passed by value once, so it never becomes MODE_EXIT here and this loop runs
             // for the life of the process, blocking in ReadKey.
             while (!Console.KeyAvailable || mode != Constant.MODE_EXIT)
             {
