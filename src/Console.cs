@@ -58,10 +58,10 @@ namespace Startron
         private static Coord screenMin;
 
         [DllImport("user32.dll")]
-        private static extern int DeleteMenu(IntPtr consoleHandle, int position, int flags);
+        private static extern int DeleteMenu(IntPtr menuHandle, int position, int flags);
 
         [DllImport("user32.dll")]
-        private static extern IntPtr GetSystemMenu(IntPtr consoleHandle, bool error);
+        private static extern IntPtr GetSystemMenu(IntPtr consoleHandle, bool revert);
 
         [DllImport("kernel32.dll", ExactSpelling = true)]
         private static extern IntPtr GetConsoleWindow();
